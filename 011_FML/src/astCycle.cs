@@ -1,0 +1,121 @@
+using System;
+using Melsator.Finance;
+using cAstro;
+using Melsator.Finance.DataProvider;
+
+namespace FML
+{
+	// Token: 0x02000004 RID: 10
+	public class astCycle : FormulaBase
+	{
+		// Token: 0x0400001F RID: 31
+		public double STYPE;
+
+		// Token: 0x04000020 RID: 32
+		public string PLANET = "MOON";
+
+		// Token: 0x04000021 RID: 33
+		public string ETYPE = "G";
+
+		// Token: 0x04000022 RID: 34
+		public string PTYPE = "ECLIPTIC";
+
+		// Token: 0x06000011 RID: 17 RVA: 0x00002440 File Offset: 0x00000640
+		public astCycle()
+		{
+			base.AddParam("PLANET", "MAR", " ", " ", " ", FormulaParamType.ENUMERATION);
+			base.AddParam("ETYPE", "HELIO", "G", "G", "", FormulaParamType.ENUMERATION);
+			base.AddParam("PTYPE", "ECLIPTIC", "EQ", "EC", "", FormulaParamType.ENUMERATION);
+			base.AddParam("STYPE", "0", "0", "6", "", FormulaParamType.INTEGER);
+			base.UpdateState = eUpdateState.STARTING;
+		}
+
+		// Token: 0x06000012 RID: 18 RVA: 0x000024E0 File Offset: 0x000006E0
+		public override FormulaPackage Run(IDataProvider DP)
+		{
+			this.DataProvider = DP;
+			FormulaData closeData = base.CLOSE;
+			FormulaData oledata = base.OLEDATE;
+			double[] array = new double[6];
+			int iplanet = 0;
+			int num = 0;
+			short num2 = 0;
+			short num3 = 0;
+			short num4 = 0;
+			short num5 = 0;
+			short num6 = 0;
+			FormulaData formula = new FormulaData(closeData.Length);
+			FormulaData formula2 = new FormulaData(closeData.Length);
+			clAstro clAstro = new clAstro();
+			// The planet name is matched upper-cased, so case in the parameter does not matter.
+			iplanet = clAstro.iplanet(this.PLANET.ToUpper());
+			if (this.ETYPE.ToUpper() == "HELIO" || this.ETYPE.ToUpper() == "H")
+			{
+				// Heliocentric mode sets flag 8 along with 256; any other ETYPE value sets only
+				// 256.
+				num |= 8;
+				num |= 256;
+			}
+			else
+			{
+				num |= 256;
+			}
+			if (this.PTYPE.ToUpper() == "EQUATORIAL" || this.PTYPE.ToUpper() == "EQ")
+			{
+				// Equatorial coordinates are asked for only by "EQUATORIAL" or "EQ"; anything else
+				// stays ecliptic.
+				num |= 2048;
+			}
+			double[] data = base.DAY.Data;
+			double[] data2 = base.MONTH.Data;
+			double[] data3 = base.YEAR.Data;
+			double[] data4 = base.HOUR.Data;
+			double[] data5 = base.MINUTE.Data;
+			for (int i = 0; i < closeData.Length; i++)
+			{
+				// A bar without a date repeats the previous value; on the first bar this indexes
+				// -1.
+				if (double.IsNaN(data[i]))
+				{
+					formula.Data[i] = formula.Data[i - 1];
+				}
+				else
+				{
+					// Date and time parts are narrowed to short for the ast call.
+					num2 = (short)data[i];
+					num3 = (short)data2[i];
+					num4 = (short)data3[i];
+					num5 = (short)data4[i];
+					num6 = (short)data5[i];
+					clAstro.ast(num2, num3, num4, num5, num6, iplanet, num, ref array);
+					// STYPE 6 folds the first result into 0..180 as the distance from 0 degrees,
+					// so 270 becomes 90. Values 0 to 5 pick that slot of the result array.
+					if (this.STYPE == 6.0)
+					{
+						if (array[0] > 180.0)
+						{
+							formula.Data[i] = 360.0 - array[0];
+						}
+						else
+						{
+							formula.Data[i] = array[0];
+						}
+						if (array[0] > 180.0)
+						{
+							formula.Data[i] = 360.0 - array[0];
+						}
+					}
+					else
+					{
+						formula.Data[i] = array[(int)this.STYPE];
+					}
+				}
+			}
+			FormulaData[] datas = new FormulaData[]
+			{
+				formula
+			};
+			return new FormulaPackage(datas, "");
+		}
+	}
+}

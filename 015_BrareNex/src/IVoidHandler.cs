@@ -1,0 +1,7 @@
+namespace BrareNex
+{
+    /// <summary>
+    /// Parameterless callback with no result.
+    /// </summary>
+    public delegate void VoidHandler();
+}
