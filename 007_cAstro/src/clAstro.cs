@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using Microsoft.VisualBasic.Compatibility.VB6;
 
 namespace cAstro
 {
@@ -407,12 +406,12 @@ namespace cAstro
             // Dividing by 60.0d forces a floating-point division. For example, 14:45 becomes
             // 14.75, whereas integer division would drop the minutes.
             hour = ihour + imin / 60.0d;
-            var epath = Support.GetPath();
+            var epath = AppDomain.CurrentDomain.BaseDirectory;
             swe_set_ephe_path(ref epath);
             jd = swe_julday(iyear, imonth, iday, hour, SE_GREG_CAL);
             // This 256-character buffer gives the library room to write an error text.
-            var withBlock = new FixedLengthString(256);
-            var argserr = withBlock.Value;
+            var withBlock = new System.Text.StringBuilder(new string(' ', 256));
+            var argserr = withBlock.ToString();
             try
             {
                 // Passing the element at LBound hands the library the start of the array's
@@ -424,7 +423,7 @@ namespace cAstro
             {
                 // The finally block copies the error text back into the fixed buffer even when the
                 // call throws.
-                withBlock.Value = argserr;
+                withBlock.Clear().Append(argserr);
             }
             // swe_close releases the library's open files and cached state. Any later call on this
             // instance sets the path again before it calculates.
@@ -451,14 +450,14 @@ namespace cAstro
             minute = DateAndTime.DatePart(DateInterval.Minute, jd);
             hhour = (short)(DateAndTime.DatePart(DateInterval.Hour, jd));
             hour = Conversions.ToDouble((Operators.AddObject(hhour, Operators.DivideObject(minute, 60.0d))));
-            var epath = Support.GetPath();
+            var epath = AppDomain.CurrentDomain.BaseDirectory;
             swe_set_ephe_path(ref epath);
             tjd = swe_julday(hyear, hmonth, hday, hour, SE_GREG_CAL);
             // Heliocentric, speed and Moshier flags are always added to whatever the caller
             // passes. A caller can add further flags but cannot remove these three.
             iflag = SEFLG_HELCTR | SEFLG_SPEED | SEFLG_MOSEPH | iflag;
-            var withBlock = new FixedLengthString(256);
-            var argserr = withBlock.Value;
+            var withBlock = new System.Text.StringBuilder(new string(' ', 256));
+            var argserr = withBlock.ToString();
             try
             {
                 // The return flag is narrowed to short. Flag combinations above 32767 would not
@@ -467,7 +466,7 @@ namespace cAstro
             }
             finally
             {
-                withBlock.Value = argserr;
+                withBlock.Clear().Append(argserr);
             }
             swe_close();
 
@@ -587,7 +586,7 @@ namespace cAstro
             // The seconds are what remains after whole minutes. For 12.5125: 0.5125 × 3600 = 1845,
             // minus 30 × 60, gives 45.
             secs = temp * 3600d - yy * 60.0d;
-            outdeg = Support.Format((Math.Sign(x) * Conversion.Int(Math.Abs(x))), "###0") + "°" + Support.Format(yy, "00") + "'" + Support.Format(secs, "00.0000");
+            outdeg = Strings.Format((Math.Sign(x) * Conversion.Int(Math.Abs(x))), "###0") + "°" + Strings.Format(yy, "00") + "'" + Strings.Format(secs, "00.0000");
             return outdeg;
         }
         /// <summary>
@@ -685,7 +684,7 @@ namespace cAstro
 
             // The seconds are formatted with "00", which rounds them to whole seconds. A value
             // such as 59.6 can therefore print as 60.
-            outZdeg = Support.Format(signe, "00") + "°" + ssgn + " " + Support.Format(yy, "00") + "' " + Support.Format(secs, "00") + "''";
+            outZdeg = Strings.Format(signe, "00") + "°" + ssgn + " " + Strings.Format(yy, "00") + "' " + Strings.Format(secs, "00") + "''";
             return outZdeg;
         }
         /// <summary>
