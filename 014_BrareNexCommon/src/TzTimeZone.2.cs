@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 using System.Xml.Serialization;
 using Microsoft.Win32;
-using BrareNex.Common.DateTimeLib;
 
 namespace BrareNex.Common
 	{

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using BrareNex.Common.XMLReaders;
 
 namespace BrareNex.Common
 {
-[Serializable]
-[XmlType(Namespace = "www.brarenex.com")]
-[System.Xml.Serialization.SoapType(Namespace = "www.brarenex.com")]
 public partial class TzTimeZone : TimeZone
 {
 }

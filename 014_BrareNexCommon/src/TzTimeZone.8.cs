@@ -6,9 +6,6 @@ namespace BrareNex.Common
     /// <summary>
     /// TzTimeZone container
     /// </summary>
-    [Serializable]
-    [System.Xml.Serialization.XmlType(Namespace = "www.brarenex.example")]
-    [System.Xml.Serialization.SoapType(Namespace = "www.brarenex.example")]
     public partial class TzTimeZone : TimeZone
     {
         /// <summary>
