@@ -6,6 +6,7 @@ namespace FML
 {
     public partial class AstroTest1 : FormulaBase
     {
+        public double DEG;
         public AstroTest1()
             : base()
         {

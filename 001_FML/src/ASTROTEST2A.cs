@@ -6,6 +6,8 @@ namespace FML
 { //use this file for orbs between planets opposition
     public partial class AstroTest2a : FormulaBase
     {
+        public string PL1, PL2;
+        public double T;
         public AstroTest2a()
             : base()
         {

@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class AstroTest6 : FormulaBase
     {
+        public double REFF;
         public AstroTest6()
             : base()
         {

@@ -6,6 +6,8 @@ namespace FML
 {
     public partial class TCYCLE : FormulaBase
     {
+        public string DDAY;
+        public double C1, C2, C3;
          public TCYCLE()
             : base()
         {

@@ -6,6 +6,8 @@ namespace FML
 {//use this file for sum-differene cycles
     public partial class TCYCLE1 : FormulaBase
     {
+        public string DDAY;
+        public double C1, C2;
         public TCYCLE1()
             : base()
         {

@@ -4,7 +4,6 @@ namespace FML
 	using System.Collections.Generic;
 	using System.Linq;
 	using Melsator.Finance;
-	using Melsator.Finance.Utils;
 	using Melsator.Finance .DataProvider;
 	
 	/// <summary>

@@ -6,6 +6,7 @@ namespace FML
 {
     public partial class HPFZ : FormulaBase
     {
+        public double CORO;
         /// <summary>
         /// Indicator drawing a pivot, two resistance and two support levels, and four shaded zones
         /// from the previous day's high, low and close or today's open.

@@ -4,7 +4,6 @@ namespace FML
 	using System.Collections.Generic;
 	using System.Linq;
 	using Melsator.Finance;
-	using Melsator.Finance.Utils;
 	using Melsator.Finance .DataProvider;
 	
 	/// <summary>
@@ -12,6 +11,7 @@ namespace FML
 	/// </summary>
 	public class OpeningRange : FormulaBase
 	{
+	    public double N;
 	    public OpeningRange()
 	    {
 			 AddParam( "N", "3","1","1000000", "", FormulaParamType.Double );

@@ -4,7 +4,6 @@ namespace FML
 	using System.Collections.Generic;
 	using System.Linq;
 	using Melsator.Finance;
-	using Melsator.Finance.Utils;
 	using Melsator.Finance .DataProvider;
 	
 	/// <summary>
@@ -13,6 +12,7 @@ namespace FML
 	/// </summary>
 	public class TDP : FormulaBase
 	{
+	    public double N, PSTYLE;
 	    public TDP()
 	    {
 			 // Same units as DOUBLEDATE. A value of 0 leaves an empty window and NaN levels.

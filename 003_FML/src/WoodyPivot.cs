@@ -4,7 +4,6 @@ namespace FML
 	using System.Collections.Generic;
 	using System.Linq;
 	using Melsator.Finance;
-	using Melsator.Finance.Utils;
 	using Melsator.Finance.DataProvider;
 	
 	/// <summary>
@@ -13,14 +12,15 @@ namespace FML
 	/// </summary>
 	public class WoodyPivot : FormulaBase
 	{
+	    public double CORO, PSTYLE;
 	    public WoodyPivot()
 	    {
 			 // A value of 1 weights the close in the pivot; any other value weights today's open
 			 // instead.
-			 AddParam( "coro", "1", "1","5", "1 is Woody", FormulaParamType.Double );
+			 AddParam( "coro", "1", "1","5", "1 is clsoe  2  is open", FormulaParamType.Double );
 			 // A value of 1 selects the additive levels; any other value selects levels spread
 			 // from the close by fractions of the range.
-			 AddParam( "pstyle", "1", "1","5", "1 is clsoe  2  is open", FormulaParamType.Double );
+			 AddParam( "pstyle", "1", "1","5", "1 is Woody", FormulaParamType.Double );
 	    }
 	    
 	    public override FormulaPackage Run( IDataProvider DP )
@@ -54,20 +54,20 @@ namespace FML
 					PP.SetAttrs("STYLEDASH,NOVALUELABEL,HORIZONTAL,WIDTH2,COLORBLACK");
 					// In style 1, with PP=105 and L=100, R1 = 110; R3 and R4 then step up by a
 					// full range each.
-					FormulaData	 R1	 = IF( PSTYLE == 1, 2 * PP - LL, CC + WRANGE*(1.1)/1 );
+					FormulaData	 R1	 = IF( PSTYLE == 1, 2 * PP - LL, CC + WRANGE*(1.1)/12 );
 					R1.Name	 = "R1";
-					FormulaData	 R2	 = IF( PSTYLE == 1, HH+(2 *(PP - LL)),CC + WRANGE*(1.1)/6 );
+					FormulaData	 R2	 = IF( PSTYLE == 1, PP + WRANGE,CC + WRANGE*(1.1)/6 );
 					R2.Name	 = "R2";
 					FormulaData	 R3	 = IF( PSTYLE == 1, R1+WRANGE, CC + WRANGE*(1.1)/4 );
 					R3.Name	 = "R3";
 					FormulaData	 R4	 = IF( PSTYLE == 1, R3+WRANGE, CC + WRANGE*(1.1)/2 );
 					R4.Name	 = "R4";
 					// Mirror of R1: with PP=105 and H=110, S1 = 100.
-					FormulaData	 S1	 = IF( PSTYLE == 1, 2 * PP - HH, CC - WRANGE*(1.1)/1);
+					FormulaData	 S1	 = IF( PSTYLE == 1, 2 * PP - HH, CC - WRANGE*(1.1)/12);
 					S1.Name	 = "S1";
 					FormulaData	 S2	 = IF( PSTYLE == 1, PP - WRANGE,CC - WRANGE*(1.1)/6);
 					S2.Name	 = "S2";
-					FormulaData	 S3	 = IF( PSTYLE == 1, CC - 2*(HH - PP),CC - WRANGE*(1.1)/4);
+					FormulaData	 S3	 = IF( PSTYLE == 1, LL - 2*(HH - PP),CC - WRANGE*(1.1)/4);
 					S3.Name	 = "S3";
 					FormulaData	 S4	 = IF( PSTYLE == 1, S3 - WRANGE,CC - WRANGE*(1.1)/2);
 					S4.Name	 = "S4";

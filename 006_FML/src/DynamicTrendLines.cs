@@ -6,6 +6,7 @@ namespace FML
 {
 	public partial class DynamicTrendLines: FormulaBase
 	{
+		public double N;
 		public DynamicTrendLines()
 		{
 			AddParam("N", "0.5", "0.0001", "50", "", FormulaParamType.ARGUMENT);

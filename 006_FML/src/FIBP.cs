@@ -6,6 +6,7 @@ namespace FML
 {
     public partial class FIBP: FormulaBase
     {
+        public double N, SH, SL, Z;
         public FIBP()
         {
             AddParam("N", "1.5", "0.0001", "100", "", FormulaParamType.ARGUMENT);

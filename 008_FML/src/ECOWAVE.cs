@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class ECOWAVE : FormulaBase
     {
+        public double N;
         /// <summary>
         /// Adds the year-shift parameter N, default 0, range -100 to 100; Run reads it as N and
         /// adds it to the fractional year.

@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class INFWAVE : FormulaBase
     {
+        public double N;
         public INFWAVE()
         {
             // Same year-shift parameter N as ECOWAVE, default 0, range -100 to 100.

@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class ISI : FormulaBase
     {
+        public double N, PP;
         public ISI()
         {
             // N is the EMA period, 3 to 300; PP is the band step in percent and must stay above

@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class CMA : FormulaBase
     {
+        public double MA1, OF;
         /// <summary>
         /// Average of the bar midpoint over MA1 bars, shifted by OF bars so it is drawn against the
         /// middle of its window.

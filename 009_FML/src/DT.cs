@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class DT : FormulaBase
     {
+        public double MA1, OF;
         /// <summary>
         /// Detrends the mid-price against a three-bar average of it, averaged again over MA1 bars
         /// and shifted by OF bars.

@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class HILO20 : FormulaBase
     {
+        public double N;
         /// <summary>
         /// EMA of highs and EMA of lows over the same N bars, forming an envelope.
         /// </summary>

@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class MovingChannel : FormulaBase
     {
+        public double N, PR;
         /// <summary>
         /// Draws an EMA of close with seven pairs of bands above and below it, each spaced PR
         /// percent of the EMA apart.

@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class MovingNChannel : FormulaBase
     {
+        public double N, W;
         /// <summary>
         /// Same layout as the percentage channel, but the bands are W price units apart, eight
         /// pairs around an EMA of close.

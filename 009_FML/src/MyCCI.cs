@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class myCCI : FormulaBase
     {
+        public double N, AV;
         /// <summary>
         /// CCI over N bars with fixed level lines at 200, 100, 0, -100 and -200 and an EMA signal
         /// line over AV bars.

@@ -7,6 +7,7 @@ namespace FML
 {
     public partial class MyStocRsi : FormulaBase
     {
+        public double N;
         /// <summary>
         /// Stochastic of RSI over N bars, scaled 0 to 100, with level lines at 95, 80, 50, 20 and
         /// 5.

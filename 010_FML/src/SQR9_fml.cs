@@ -15,6 +15,7 @@ namespace FML
     /// 
     public partial class pdegree : FormulaBase
     {
+        public double PT, PTYPE;
         /// <summary>
         /// 指标公式类pdegree构造函数
         /// </summary>
@@ -100,7 +101,7 @@ namespace FML
             FormulaData JUP = (SIN(3.14 * PJ / 180) + 1) * PT; /*木星*/
             JUP.Name = "JUP";
             result.Add(JUP);   //[线:线宽2,YELLOW;]
-            JUP.SetAttrs("YELLOW,WIDTH2");
+            JUP.SetAttrs("COLORYELLOW,WIDTH2");
 
             // The guide levels split the band into quarters: with PT=90 they sit at 0, 45, 90, 135
             // and 180. The 0 and 3*PT/2 lines are drawn wider.
@@ -143,6 +144,7 @@ namespace FML
     /// 
     public partial class VTRN : FormulaBase
     {
+        public double PT;
         /// <summary>
         /// 指标公式类VTRN构造函数
         /// </summary>

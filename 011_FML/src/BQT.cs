@@ -1,4 +1,5 @@
 using System;
+using Melsator.Finance;
 
 using Melsator.Finance.DataProvider; 
 	//IDataProvider사용을 위해, download/readme.htm 참조

@@ -50,9 +50,9 @@ namespace FML
             formula = this.N1 * FormulaBase.SUM(formula6, 0.0) / FormulaBase.BARSCOUNT(formula2);
             formula4 = formula2 * (1.0 + formula);
             formula5 = formula2 * (1.0 - formula);
-            // Starts half a cycle minus one from the end; with N=30 and LengthN=100 that is bar
-            // 86.
-            int i = closeData.LengthN - (num2 - 1);
+            // Starts on the first bar after the last centred value, half a cycle from the end;
+            // with N=30 and LengthN=100 that is bar 85.
+            int i = closeData.LengthN - num2;
             int num4 = 1;
             while (i < closeData.Length)
             {

@@ -5,6 +5,7 @@ namespace FML
 {
     public class Speed : FormulaBase
     {
+        public double N, N1;
         public Speed()
         {
    N=0;

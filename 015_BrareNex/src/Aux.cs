@@ -1172,7 +1172,7 @@ namespace BrareNex
                         // count is compared with date.Count, so entries already in the caller's
                         // lists count toward it. date only grows when a minute group is flushed,
                         // so price and volume can run past count by up to one group.
-                        while (count > date.Count && rec > 0)
+                        while (count > date.Count && rec >= 0)
                         {
                             binReader.BaseStream.Seek(TickRecordSize * rec, SeekOrigin.Begin);
                             dateTick = binReader.ReadDouble();
@@ -1297,7 +1297,7 @@ namespace BrareNex
                         double dateTick;
                         double priceTick;
                         double volumeTick;
-                        while (rec > 0)
+                        while (rec >= 0)
                         {
                             binReader.BaseStream.Seek(TickRecordSize * rec, SeekOrigin.Begin);
                             dateTick = binReader.ReadDouble();
@@ -1594,7 +1594,7 @@ namespace BrareNex
             return false;
         }
 
-        public enum EDateType { DAY, MINUTE, TICK };
+        public enum EDateType { DAY, MINUTE, TICK, Day = DAY, Minute = MINUTE };
 
 
         /// <summary>

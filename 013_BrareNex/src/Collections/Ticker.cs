@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 
 using BrareNex.DataFeed;
-using BrareNex.Utils;
 using BrareNex;
 using Melsator.Finance;
 

@@ -1046,7 +1046,7 @@ namespace BrareNex.DataFeed
 		/// </summary>
 		public void UpdateHistoricalData()
 		{
-			if (ChartMode == BrareNex.eChartMode.cmNormal)
+			if (ChartMode == BrareNex.eChartMode.cmMain)
 			{
 				switch (DC.CycleBase)
 				{

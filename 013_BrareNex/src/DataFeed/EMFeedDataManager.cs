@@ -252,15 +252,15 @@ namespace BrareNex.DataFeed
                 case DataCycleBase.Tick:
                 case DataCycleBase.Snapshot:
                     // Tick files fill only the date, open and volume lists. Int32.MaxValue is
-                    // passed where the bar loaders below pass 0.
+                    // the tick count; the bar loaders below take every bar from start date 0.0.
                     Aux.LoadTicks(Ticker.TickFileName, UseCustomSessions, RealSessions, Int32.MaxValue, lDate, lOpen, lVolume);
                     break;
                 case DataCycleBase.Minute:
                 case DataCycleBase.SecondBar:
-                    Aux.LoadBars(Ticker.MinuteFileName, UseCustomSessions, RealSessions, 0, lDate, lOpen, lHigh, lLow, lClose, lVolume);
+                    Aux.LoadBars(Ticker.MinuteFileName, UseCustomSessions, RealSessions, 0.0, lDate, lOpen, lHigh, lLow, lClose, lVolume);
                     break;
                 default:
-                    Aux.LoadBars(Ticker.DayFileName, UseCustomSessions, RealSessions, 0, lDate, lOpen, lHigh, lLow, lClose, lVolume);
+                    Aux.LoadBars(Ticker.DayFileName, UseCustomSessions, RealSessions, 0.0, lDate, lOpen, lHigh, lLow, lClose, lVolume);
                     break;
             }
             rteParams.RTECountAll = lDate.Count;

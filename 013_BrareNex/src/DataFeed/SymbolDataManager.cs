@@ -4,7 +4,6 @@ using System.Timers;
 using System.Reflection;
 using System.Windows.Forms;
 using BrareNex.UI;
-using BrareNex.Finance;
 using System.Globalization;
 using Melsator.Finance;
 using Melsator.Finance.Win;
@@ -17,7 +16,7 @@ using System.IO;
 using System.Management;
 using BrareNex.Common;
 using BrareNex.Collections;
-using BrareNex.Config;
+using static BrareNex.Config;
 
 namespace BrareNex.DataFeed
 {

@@ -1332,6 +1332,7 @@ namespace BrareNex.UI
                     MessageBox.Show(this,
                                     "There is no data to emulate for this chart! Emulation is not possible, Chart Settings are disabled! Please, close the emulation chart then load corresponding chart data and recreate chart emulation.",
                                     "Emulation Settings", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    Suspended = false;
                     return;
                 }
                 if ((wasStarted = emfm.RunningRTE))

@@ -205,6 +205,11 @@ namespace BrareNex.UI {
 			pmcExportCSVData.Click += new EventHandler(pmcExportCSVData_Click);
 			pmcExportData.MenuCommands.Add(pmcExportCSVData);
 
+			pmcEditHistory = new MenuCommand();
+			pmcEditHistory.Text = "Edit History";
+			pmcEditHistory.Click += new EventHandler(pmcEditHistory_Click);
+			pop_menu.MenuCommands.Add(pmcEditHistory);
+
 			pop_menu.MenuCommands.Add(pmcSeparator2= new MenuCommand("-"));
             
 			MenuCommand pmcProperties = new MenuCommand();

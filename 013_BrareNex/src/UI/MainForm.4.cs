@@ -1,26 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using BrareNex.ControlBar;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
 using Melsator.Finance;
-using BrareNex.Storage;
 using BrareNex.Collections;
 using System.Management;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Http;
 using BrareNex.DataFeed;
-using BrareNex.Symbols;
-using BrareNex.ChartControls;
 using BrareNex.UI;
-using BrareNex.PropGrids;
 using Melsator.Finance.Objects;
 using Melsator.Finance.Win;
 using TD.SandBar;
-using BrareNex.RemoteComm;
-using BrareNex.Debug;
+using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
 
 namespace BrareNex.UI
 {

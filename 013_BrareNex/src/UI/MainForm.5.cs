@@ -268,11 +268,6 @@ namespace BrareNex.UI
         }
 
         /// <summary>
-        /// The chart is passed by ref so that a call made through Invoke can return it.
-        /// </summary>
-        delegate void CreateNewChartHandler(string sTicker, ref CtrlChart cf);
-
-        /// <summary>
         /// Creates a new instance of CtrlChart Control
         /// </summary>
         /// <param name="sTicker"></param>
@@ -301,11 +296,6 @@ namespace BrareNex.UI
         {
             cf = new CtrlChart(sTicker);
         }
-
-        /// <summary>
-        /// Same ref-through-Invoke pattern as CreateNewChartHandler.
-        /// </summary>
-        delegate void CreateNewEscortChartHandler(Control parent, ref CtrlEscortChart cf, Control topControl);
 
         /// <summary>
         /// Creates a new Escort Chart instance.

@@ -6,15 +6,9 @@ using System.Diagnostics;
 using BrareNex.DataFeed;
 using BrareNex.Collections;
 using BrareNex.DataFeeder;
-using BrareNex.Aspects;
-using BrareNex.Strategy;
-using BrareNex.Line;
-using BrareNex.Scripting;
 
 using Melsator.Finance;
 using Melsator.Finance.Win;
-using Melsator.Finance.XMLSettings;
-using Melsator.Finance.Licensing;
 
 namespace BrareNex.UI
 {
@@ -504,7 +498,7 @@ namespace BrareNex.UI
             DataCycleBase Cycle = tvSymbols.SelectedNode.Text == "DAY" ? DataCycleBase.cbDay : DataCycleBase.cbMinute;
             // Import is blocked while charts of this ticker at this cycle are open, so data is not
             // replaced under a live chart.
-            if (this.Instance.HasOpenedCharts(tw.ID, Cycle) > 0)
+            if (Instance.HasOpenedCharts(tw.ID, Cycle) > 0)
 			{
 				MessageBox.Show(
 					this,
@@ -790,7 +784,7 @@ namespace BrareNex.UI
             {
                 cc.ChartControl.ShowCrossCursor = !cc.ChartControl.ShowCrossCursor;
                 // Both chart toggles refresh through Instance rather than through this form.
-                this.Instance.UpdateInterface();
+                Instance.UpdateInterface();
             }
         }
 
@@ -800,7 +794,7 @@ namespace BrareNex.UI
             if (cc != null)
             {
                 cc.ChartControl.ShowStatistic = !cc.ChartControl.ShowStatistic;
-                this.Instance.UpdateInterface();
+                Instance.UpdateInterface();
             }
         }
 

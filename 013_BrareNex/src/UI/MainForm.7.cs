@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using System.Web;
-using System.Web.Services;
 using System.Management;
 using System.Xml.Serialization;
 using System.Globalization;

@@ -8,15 +8,12 @@ using System.Drawing;
 
 using TD.SandBar;
 using Melsator.Finance;
-using BrareNex.Chart;
 using Microsoft.Win32;
 
 using BrareNex.Collections;
 using BrareNex.Common;
-using BrareNex.Archiving;
 
 using Crownwood.DotNetMagic.Controls;
-using IQDFeederInterface;
 using BrareNex.DataFeed;
 using Melsator.Finance.DataProvider;
 
@@ -87,9 +84,9 @@ namespace BrareNex.UI
             ntw.Editable = false;
 
             if (sdGUID2Node.ContainsKey(bw.Group))
-                MainForm.AddTWNode(sdGUID2Node[bw.Group].Nodes, ntw);
+                AddTWNode(sdGUID2Node[bw.Group].Nodes, ntw);
             else
-                MainForm.AddTWNode(tvSymbols.Nodes, ntw);
+                AddTWNode(tvSymbols.Nodes, ntw);
 
             Node n1 = new Node("TICK");
             n1.ImageIndex = 27;

@@ -17,11 +17,6 @@ namespace BrareNex.UI
     using BrareNex;
     using BrareNex.Collections;
     using BrareNex.DataFeed;
-    using BrareNex.DyfaFeed;
-    using BrareNex.IBFeed;
-    using BrareNex.IQFeed;
-    using BrareNex.OTFeed;
-    using BrareNex.Yahoo;
 
     public partial class MainForm : Form
     {

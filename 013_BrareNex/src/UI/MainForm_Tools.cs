@@ -88,7 +88,7 @@ namespace BrareNex.UI
                 // collections must be changed on the thread that owns the form.
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new AddTabPageHandler(this.AddTabPage), new object[] { l.TabPages, p });
+                    this.Invoke(new AddTabPageHandler1(this.AddTabPage), new object[] { l.TabPages, p });
                 }
                 else
                 {
@@ -200,7 +200,7 @@ namespace BrareNex.UI
 				c.Tag = p;
                 if (this.InvokeRequired)
                 {
-                    this.Invoke(new AddTabPageHandler(this.AddTabPage), new object[] { l.TabPages, p });
+                    this.Invoke(new AddTabPageHandler1(this.AddTabPage), new object[] { l.TabPages, p });
                 }
                 else
                 {

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Collections.Generic;
 
 using Melsator.Finance;
-using Melsator.Finance.Controls;
 
 using BrareNex.DataFeed;
 
@@ -69,9 +68,9 @@ namespace BrareNex.Collections
 	#region Enums
 	#region Market
 	/// <summary>
-	/// Only US is defined.
+	/// Stored as an int in Tickers.xml; spreads use InterContinental.
 	/// </summary>
-	public enum Market{US=0};
+	public enum Market{US=0, InterContinental};
 	#endregion
 	#endregion
     #region WindowsRelations

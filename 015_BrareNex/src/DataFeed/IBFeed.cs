@@ -3,11 +3,7 @@ using System.Collections.Generic;
 
 using Melsator.Finance;
 using Melsator.Finance.Common;
-using Melsator.Finance.Controls;
-using Melsator.Finance.DataProvider.RTDataFeed;
 using Melsator.Finance.DataProvider;
-
-using IQFeed;
 
 namespace BrareNex.DataFeed
 {

@@ -5,22 +5,30 @@ using System.Collections.Generic;
 
 using Melsator.Finance;
 using Melsator.Finance.Common;
-using Melsator.Finance.Controls;
-using Melsator.Finance.DraggableItem;
 using Melsator.Finance.DataProvider;
-using Melsator.Finance.DataProvider.RTDataFeed;
 
 
 namespace BrareNex.DataFeed
 {
 	/// <summary>
-	/// Identifies a data source; None is 0 so a default value means no feed.
+	/// Identifies a data source; None is 0 so a default value means no feed. Tickers.xml stores
+	/// the numbers; the names after Emulator are other spellings of the same values.
 	/// </summary>
-	public enum EDataFeed{None = 0, IQFeed, YahooFeed, IBFeed, OTFeed, Emulator};
+	public enum EDataFeed{None = 0, IQFeed, YahooFeed, IBFeed, OTFeed, Emulator,
+		dfNone = None, dfUndefined = None, DF_None = None, Undefined = None, none = None, Dummy = None,
+		IQFeeder = IQFeed, dfIQFeed = IQFeed,
+		WTFeed = YahooFeed, WTFeeder = YahooFeed, dfYahooFeed = YahooFeed, brareNex = YahooFeed,
+		IB = IBFeed, IBFeeder = IBFeed, dfIBFeed = IBFeed, interactiveBrokers = IBFeed,
+		OTFeeder = OTFeed, eSignal = OTFeed,
+		EMULATION = Emulator};
     /// <summary>
-    /// Feed lifecycle; a default value reads as NotInitialized.
+    /// Feed lifecycle; a default value reads as NotInitialized. online (= Initialized) is the
+    /// state in which a feed takes requests; the lower-case and status-bar names are other
+    /// spellings.
     /// </summary>
-    public enum EDFStatus { NotInitialized = 0, Initializing, Initialized, Error, NotInstalled };
+    public enum EDFStatus { NotInitialized = 0, Initializing, Initialized, Error, NotInstalled, Connected, Disconnecting,
+        disconnected = NotInitialized, Disabled = NotInitialized, Connecting = Initializing,
+        online = Initialized, Live = Initialized, notFound = NotInstalled };
     /// <summary>
     /// Contract every market data feed implements: history and tick subscriptions keyed by symbol
     /// and chart GUID, plus status, connection and data events.
@@ -85,9 +93,11 @@ namespace BrareNex.DataFeed
         string sGUID { get; }
 	}
 	/// <summary>
-	/// Tags a received bar as plain data or as the last bar from a given feed.
+	/// Tags a received bar as plain data (Common) or as the end marker of a history batch:
+	/// HistoryFirst when the batch came newest first, HistoryLast/HistoryLastLast when oldest
+	/// first.
 	/// </summary>
-	public enum FBType { data = 0, last_iq, last_wt, last_ib, last_ot };
+	public enum FBType { data = 0, last_iq, last_wt, last_ib, last_ot, HistoryFirst, HistoryLast, HistoryLastLast, Common = data };
 	public enum FeederMessageType{ Error = 1, Warning, Info };
     #region Handlers
     public delegate void OnDataErrorHandler(string sSymbol, EDataFeed dataFeed, string sMessage);
