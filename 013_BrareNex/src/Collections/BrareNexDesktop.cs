@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BrareNex.DataFeeder.Interface.BASE;
 using CTN=Melsator.Finance;
 using BrareNex.UI;
 using System.IO;

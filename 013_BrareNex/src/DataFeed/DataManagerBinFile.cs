@@ -351,7 +351,7 @@ namespace BrareNex.DataFeed
 				Monitor.Exit(_data_monitor);
 			}
 
-			SimpleDataManager.StOnDataSaved(DaysBinFileName, DataCycleBase.DAY);
+			SimpleDataManager.StOnDataSaved(TicksBinFileName, DataCycleBase.TICK);
 		}
 
 		protected void OnDaysSavedAction()
@@ -1125,11 +1125,6 @@ namespace BrareNex.DataFeed
 				{
 					using (BinaryReader br = new BinaryReader(new FileStream(FileName, FileMode.Open, FileAccess.Read)))
 					{
-						// Reads the second record's date. Files with fewer than two records throw
-						// here and fall through to the OA date 0 result.
-						br.BaseStream.Seek(RecordSize, System.IO.SeekOrigin.Begin);
-						double dDate0 = br.ReadDouble();
-
 						br.BaseStream.Seek(-RecordSize, System.IO.SeekOrigin.End);
 
 						double dDate = br.ReadDouble();
@@ -1141,7 +1136,6 @@ namespace BrareNex.DataFeed
 							br.BaseStream.Seek(-(RecordSize + 8), System.IO.SeekOrigin.Current);
 							dDate = br.ReadDouble();
 						}
-						DT = DateTime.FromOADate(dDate0);
 						DT = DateTime.FromOADate(dDate);
 					}
 				}

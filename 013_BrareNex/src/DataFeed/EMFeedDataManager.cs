@@ -6,9 +6,6 @@ using System.Timers;
 using Melsator.Finance.Win;
 using BrareNex;
 using BrareNex.DataFeed;
-using Melsator.Finance.Win.DataInterface;
-using Melsator.Finance.Win.DataAccess;
-using BrareNex.DataFeed.Manager;
 using BrareNex.Collections;
 
 namespace BrareNex.DataFeed

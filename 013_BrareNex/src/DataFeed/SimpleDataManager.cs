@@ -1870,8 +1870,7 @@ namespace BrareNex.DataFeed
                     return GetLatestDateTime(DaysBinFileName, Aux.BarRecordSize);
 
                 case DataCycleBase.Tick:
-                    // Tick files use the bar record size here.
-                    return GetLatestDateTime(TicksBinFileName, Aux.BarRecordSize);
+                    return GetLatestDateTime(TicksBinFileName, Aux.TickRecordSize);
             }
 
             // An unknown cycle returns now, giving a zero-day difference.

@@ -781,14 +781,13 @@ namespace BrareNex.DataFeed
 			{
 				DateTime dtNow = DateTime.Now;
 				TimeSpan ts = dtNow.Subtract(dtIQFeed);
-				// Compares TimeSpan.Seconds, the seconds component, with ReconnectInterval.
-				if (ts.Seconds >= (long)MainForm.AppConfig.ReconnectInterval)
+				if (ts.TotalSeconds >= (long)MainForm.AppConfig.ReconnectInterval)
 				{
 					bIQReconnect = false;
 					MainForm.Instance.SetIQStatusText("");
 					iqDataManager.AllowReconnect = true;
 				}
-				else MainForm.Instance.SetIQStatusText(":"+((long)MainForm.AppConfig.ReconnectInterval-(DateTime.Now.Subtract(dtIQFeed).Seconds)).ToString());
+				else MainForm.Instance.SetIQStatusText(":"+((long)MainForm.AppConfig.ReconnectInterval-(long)DateTime.Now.Subtract(dtIQFeed).TotalSeconds).ToString());
 			}
 			else MainForm.Instance.SetIQStatusText("");
 
@@ -796,13 +795,13 @@ namespace BrareNex.DataFeed
 			{
 				DateTime dtNow = DateTime.Now;
 				TimeSpan ts = dtNow.Subtract(dtIBFeed);
-				if (ts.Seconds >= (long)MainForm.AppConfig.ReconnectInterval)
+				if (ts.TotalSeconds >= (long)MainForm.AppConfig.ReconnectInterval)
 				{
 					bIBReconnect = false;
 					MainForm.Instance.SetIBStatusText("");
 					ibDataManager.AllowReconnect = true;
 				}
-				else MainForm.Instance.SetIBStatusText(":" + ((long)MainForm.AppConfig.ReconnectInterval - (DateTime.Now.Subtract(dtIBFeed).Seconds)).ToString());
+				else MainForm.Instance.SetIBStatusText(":" + ((long)MainForm.AppConfig.ReconnectInterval - (long)DateTime.Now.Subtract(dtIBFeed).TotalSeconds).ToString());
 			}
 			else MainForm.Instance.SetIBStatusText("");
 
@@ -810,13 +809,13 @@ namespace BrareNex.DataFeed
 			{
 				DateTime dtNow = DateTime.Now;
 				TimeSpan ts = dtNow.Subtract(dtWTFeed);
-				if (ts.Seconds >= (long)MainForm.AppConfig.ReconnectInterval)
+				if (ts.TotalSeconds >= (long)MainForm.AppConfig.ReconnectInterval)
 				{
 					bWTReconnect = false;
 					MainForm.Instance.SetYStatusText("");
 					wtDataManager.AllowReconnect = true;
 				}
-				else MainForm.Instance.SetYStatusText(":" + ((long)MainForm.AppConfig.ReconnectInterval - (DateTime.Now.Subtract(dtWTFeed).Seconds)).ToString());
+				else MainForm.Instance.SetYStatusText(":" + ((long)MainForm.AppConfig.ReconnectInterval - (long)DateTime.Now.Subtract(dtWTFeed).TotalSeconds).ToString());
 			}
 			else MainForm.Instance.SetYStatusText("");
 
@@ -824,13 +823,13 @@ namespace BrareNex.DataFeed
 			{
 				DateTime dtNow = DateTime.Now;
 				TimeSpan ts = dtNow.Subtract(dtOTFeed);
-				if (ts.Seconds >= (long)MainForm.AppConfig.ReconnectInterval)
+				if (ts.TotalSeconds >= (long)MainForm.AppConfig.ReconnectInterval)
 				{
 					bOTReconnect = false;
 					MainForm.Instance.SetOTStatusText("");
 					otDataManager.AllowReconnect = true;
 				}
-				else MainForm.Instance.SetOTStatusText(":" + ((long)MainForm.AppConfig.ReconnectInterval - (DateTime.Now.Subtract(dtOTFeed).Seconds)).ToString());
+				else MainForm.Instance.SetOTStatusText(":" + ((long)MainForm.AppConfig.ReconnectInterval - (long)DateTime.Now.Subtract(dtOTFeed).TotalSeconds).ToString());
 			}
 			else MainForm.Instance.SetOTStatusText("");
 		}

@@ -15,11 +15,8 @@ using Melsator.Finance.FormulaChart;
 using Melsator.Finance.Objects;
 using BrareNex.DataFeed;
 using BrareNex.Collections;
-using BrareNex.Storage;
 using BrareNex.UI.Common;
 using MenuCommand = Crownwood.DotNetMagic.Menus.MenuCommand;
-using BrareNex.Storage.Unity;
-using BrareNex.OS;
 
 namespace BrareNex.UI
 {

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using BrareNex.Collections;
-using BrareNex.Collections.Symbols;
 using BrareNex.Properties;
 
 #endregion

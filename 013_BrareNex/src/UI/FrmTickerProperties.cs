@@ -8,7 +8,6 @@ using Melsator.Finance;
 using BrareNex;
 using BrareNex.Collections;
 using BrareNex.DataFeed;
-using BrareNex.DataStorage;
 using BrareNex.DataFeeder.Interface;
 using Crownwood.DotNetMagic.Controls;
 

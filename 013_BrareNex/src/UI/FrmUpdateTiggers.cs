@@ -8,9 +8,7 @@ using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
 using Melsator.Finance;
 using Melsator.Finance.Win;
-using BrareNex.Resources;
 using BrareNex.DataFeed;
-using BrareNex.UI.Traiding;
 
 namespace BrareNex.UI
 {

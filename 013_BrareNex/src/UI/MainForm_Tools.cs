@@ -15,7 +15,6 @@ using Melsator.Finance.Objects;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
-using Crownwood.DotNetMagic.Forms;
 using Crownwood.DotNetMagic.Menus;
 using TD.SandBar;
 

@@ -1,4 +1,3 @@
-using System.Web.Services;
 using Melsator.Finance;
 
 namespace BrareNex.UI
