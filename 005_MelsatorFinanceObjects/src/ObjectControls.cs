@@ -73,6 +73,7 @@ namespace Melsator.Finance.Objects
 		public ObjectToolPanel()
 		{
 			InitializeComponent();
+			UpdateProfiles();
 		}
 
 		/// <summary>True while the line tool is chosen.</summary>

@@ -134,6 +134,8 @@ namespace Melsator.Finance.Win
 			foreach (string s in (favorites ?? "").Split(';').Concat(PluginFormulas().OrderBy(s => s)))
 				if (PluginManager.GetFormulaType(s) != null && !cbNames.Items.Contains(s))
 					cbNames.Items.Add(s);
+			if (cbNames.Items.Count > 0)
+				cbNames.SelectedIndex = 0;
 			UpdateList(0);
 		}
 

@@ -491,7 +491,7 @@ namespace Melsator.Finance.Win
 			double lo = double.MaxValue, hi = double.MinValue;
 			Action<double[], int> add = (ad, i) =>
 			{
-				double d = ad == null ? double.NaN : ad[ad.Length == 1 ? 0 : i];
+				double d = ad == null || ad.Length == 0 ? double.NaN : ad.Length == 1 ? ad[0] : i < ad.Length ? ad[i] : double.NaN;
 				if (!double.IsNaN(d) && !double.IsInfinity(d))
 				{
 					lo = Math.Min(lo, d);
@@ -781,13 +781,18 @@ namespace Melsator.Finance.Win
 								int j = i;
 								while (j + 1 <= e && j + 1 < ad.Length && !double.IsNaN(ad[j + 1]) && !double.IsNaN(adL[j + 1]))
 									j++;
-								float half = j == i ? (float)ChartConfig.ColumnWidth / 2 : 0;
-								List<PointF> l = new List<PointF>();
-								for (int k = i; k <= j; k++)
-									l.Add(new PointF(IndexToX(k) + (k == j ? half : -half), fa.ValueToY(ad[k])));
-								for (int k = j; k >= i; k--)
-									l.Add(new PointF(IndexToX(k) + (k == i ? -half : half), fa.ValueToY(adL[k])));
-								g.FillPolygon(b, l.ToArray());
+								float y1 = fa.ValueToY(ad[i]), y2 = fa.ValueToY(adL[i]);
+								if (j == i)
+									g.FillRectangle(b, IndexToX(i) - (float)ChartConfig.ColumnWidth / 2, Math.Min(y1, y2), (float)ChartConfig.ColumnWidth, Math.Abs(y1 - y2));
+								else
+								{
+									List<PointF> l = new List<PointF>();
+									for (int k = i; k <= j; k++)
+										l.Add(new PointF(IndexToX(k), fa.ValueToY(ad[k])));
+									for (int k = j; k >= i; k--)
+										l.Add(new PointF(IndexToX(k), fa.ValueToY(adL[k])));
+									g.FillPolygon(b, l.ToArray());
+								}
 								i = j;
 							}
 						break;
