@@ -115,6 +115,7 @@ namespace Melsator.Finance.Objects
 			chart.MouseUp += Chart_MouseUp;
 			chart.KeyDown += Chart_KeyDown;
 			chart.Paint += Chart_Paint;
+			chart.VisibleChanged += Chart_VisibleChanged;
 			pg.PropertyValueChanged += PG_PropertyValueChanged;
 			otp.ToolsChanged += OTP_ToolsChanged;
 		}
@@ -156,6 +157,7 @@ namespace Melsator.Finance.Objects
 			chart.MouseUp -= Chart_MouseUp;
 			chart.KeyDown -= Chart_KeyDown;
 			chart.Paint -= Chart_Paint;
+			chart.VisibleChanged -= Chart_VisibleChanged;
 			pg.PropertyValueChanged -= PG_PropertyValueChanged;
 			otp.ToolsChanged -= OTP_ToolsChanged;
 			if (pg.SelectedObject is LineObject && lObjects.Contains((LineObject)pg.SelectedObject))
@@ -399,6 +401,16 @@ namespace Melsator.Finance.Objects
 			if (otp.ResetAfterEachDraw)
 				otp.LineTool = false;
 			chart.NeedRedraw();
+		}
+
+		/// <summary>The chart shown (its tab chosen) becomes the active one, with its objects in the tree and the property grid.</summary>
+		private void Chart_VisibleChanged(object sender, EventArgs e)
+		{
+			if (!chart.Visible)
+				return;
+			ActiveOM = sGUID;
+			tree.RebuildTree(this);
+			pg.SelectedObject = oSelected;
 		}
 
 		private void Chart_KeyDown(object sender, KeyEventArgs e)

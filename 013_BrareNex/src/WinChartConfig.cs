@@ -399,6 +399,7 @@ public class WinChartConfig
 
     public void CopyFrom(WinChartConfig config)
     {
+        this.sAreas = config.sAreas;
         this.eScale = config.eScale;
         this.sxaMode = config.sxaMode;
         this.sSkin = config.sSkin;

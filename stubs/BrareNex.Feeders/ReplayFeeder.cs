@@ -79,7 +79,7 @@ namespace BrareNex.DataFeed
     /// </summary>
     public abstract class ReplayFeeder : IDataFeed
     {
-        public static int ReplayInterval = 1000;
+        const int ReplayInterval = 1000;
 
         class Replay
         {
@@ -97,7 +97,7 @@ namespace BrareNex.DataFeed
 
         readonly object oLock = new object();
         EDFStatus status = EDFStatus.disconnected;
-        bool bAllowReconnect;
+        bool bAllowReconnect = true;
         readonly SortedDictionary<string, WatchedTicker> watchList = new SortedDictionary<string, WatchedTicker>();
         readonly Dictionary<string, Replay> replays = new Dictionary<string, Replay>();
         Timer tReplay;
@@ -145,7 +145,7 @@ namespace BrareNex.DataFeed
 
         /// <summary>
         /// Connects on a worker thread, as a network feed would. A missing data folder is a lost
-        /// connection, so the host waits its reconnect interval and tries again.
+        /// connection: reconnecting waits until the host allows it again after its interval.
         /// </summary>
         public void Connect()
         {
@@ -164,6 +164,7 @@ namespace BrareNex.DataFeed
                     if (status != EDFStatus.Connecting)
                         return;
                     status = ok ? EDFStatus.online : EDFStatus.disconnected;
+                    bAllowReconnect = ok;
                     if (ok)
                         tReplay = new Timer(ReplayNext, null, ReplayInterval, ReplayInterval);
                 }
@@ -184,6 +185,7 @@ namespace BrareNex.DataFeed
         public void Disconnect(bool bFailure)
         {
             Stop();
+            bAllowReconnect = !bFailure;
             Raise(() => OnStatusChanged?.Invoke(status));
             if (bFailure)
                 Raise(() => OnLostConnection?.Invoke(this, EventArgs.Empty));
@@ -213,7 +215,6 @@ namespace BrareNex.DataFeed
                 if (current != null)
                     current.Cancelled = true;
                 current = null;
-                bAllowReconnect = false;
                 if (status != EDFStatus.notFound)
                     status = EDFStatus.disconnected;
             }

@@ -21,7 +21,6 @@ namespace Melsator.Finance
 		Snapshot = 11,
 		SecondBar = 12,
 		HalfSession = 13,
-		Auto = 14,
 		// Named beside Day1, Minute1 and Tick in the same switches (Ticker.cs), so they keep
 		// values of their own.
 		Level1 = 15,
@@ -35,6 +34,9 @@ namespace Melsator.Finance
 		DC_TR = Tick, DC_MIN = Minute, DC_HOUR = Hour, DC_DAY = Day, DC_WEEK = Week, DC_MONTH = Month, DC_YEAR = Year,
 		cbTick = Tick, cbMinute = Minute, cbDay = Day,
 		dcbTick = Tick, dcbMinute = Minute, dcbDay = Day,
-		Minute1 = Minute, Day1 = Day
+		Minute1 = Minute, Day1 = Day,
+		// The cycle of a new chart configuration (WinChartConfig): a chart opened with the default
+		// settings shows the stored day bars.
+		Auto = Day
 	}
 }

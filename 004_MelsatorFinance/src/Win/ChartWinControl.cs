@@ -268,7 +268,8 @@ namespace Melsator.Finance.Win
 		public bool LockScale
 		{
 			get { return bLockScale; }
-			set { bLockScale = value; ResetY(); Invalidate(); }
+			// Setting the same value again keeps a Y range set by hand (FrmChartScale).
+			set { if (bLockScale != value) ResetY(); bLockScale = value; Invalidate(); }
 		}
 
 		#endregion
@@ -297,6 +298,15 @@ namespace Melsator.Finance.Win
 			if (dm == null)
 				return;
 			chart.DataProvider = ReferenceEquals(dc, null) ? dm.GetData(Symbol, StockBars) : dm.GetData(Symbol, StockBars, dc);
+			// The data managers hand over the stored bars (minutes, days or ticks) with the cycle
+			// to show them in; the chart regroups them into bars of that cycle.
+			CommonDataProvider cdp = chart.DataProvider as CommonDataProvider;
+			if (cdp != null && !ReferenceEquals(cdp.DataCycle, null))
+			{
+				Dictionary<string, double[]> d = cdp.GetCycleData(cdp.DataCycle);
+				chart.DataProvider = cdp = new CommonDataProvider(cdp.DataManager) { DataCycle = cdp.DataCycle };
+				cdp.LoadBinary(new[] { d["OPEN"], d["HIGH"], d["LOW"], d["CLOSE"], d["VOLUME"], d["DATE"], d["ADJCLOSE"] });
+			}
 			if (resetY)
 				ResetY();
 			chart.RunFormulas();
@@ -363,7 +373,10 @@ namespace Melsator.Finance.Win
 		protected override void OnSizeChanged(EventArgs e)
 		{
 			base.OnSizeChanged(e);
-			OnViewChanged();
+			// Before the first bind (the program sizes the chart while it sets the data manager
+			// up) there is no view to tell of.
+			if (chart.DataProvider != null)
+				OnViewChanged();
 		}
 
 		#endregion

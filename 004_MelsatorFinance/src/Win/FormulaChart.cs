@@ -735,6 +735,14 @@ namespace Melsator.Finance.Win
 			return k > 0 && fd.Attrs.Contains("SAMECOLOR") ? ColorOf(fa, k - 1) : acAuto[k % acAuto.Length];
 		}
 
+		/// <summary>The key of output k's study style: its name, else "Line" and its place among its formula's outputs in the area (Line1, Line2...).</summary>
+		private static string StudyKey(FormulaArea fa, int k)
+		{
+			FormulaData fd = fa.FormulaDataArray[k];
+			return !string.IsNullOrEmpty(fd.Name) ? fd.Name
+				: "Line" + (1 + fa.FormulaDataArray.Take(k).Count(d => ReferenceEquals(d.ParentFormula, fd.ParentFormula)));
+		}
+
 		/// <summary>The colour, width and dash of output k of the area: the user's study style, else the formula's attributes.</summary>
 		internal static Pen PenOf(FormulaArea fa, int k)
 		{
@@ -743,7 +751,7 @@ namespace Melsator.Finance.Win
 			if (fd.LinePen == null)
 				p.DashStyle = fd.DashStyle;
 			FormulaDataExtendedProperties ep;
-			if (fd.Name != null && fd.ParentFormula != null && fd.ParentFormula.StudyExtendedProperties.TryGetValue(fd.Name, out ep))
+			if (fd.ParentFormula != null && fd.ParentFormula.StudyExtendedProperties.TryGetValue(StudyKey(fa, k), out ep))
 			{
 				if (!ep.StudyColor.IsEmpty)
 					p.Color = ep.StudyColor;

@@ -266,12 +266,14 @@ namespace BrareNex.DataFeed
             rteParams.RTEStartIndex = FindDateIndex(EmulationBasis.ToOADate()) - 1;
             if (rteParams.RTEStartIndex <= 0)
             {
-                // When no usable start is found, the basis moves to the bar at Repeat * 10. If
-                // there are not that many bars, the bar count itself is converted as an OLE date.
+                // When no usable start is found, the basis moves to the bar at Repeat * 10 and the
+                // start index follows it. If there are not that many bars, the bar count itself is
+                // converted as an OLE date.
                 if (DC.Repeat * 10 >= lDate.Count)
                     EmulationBasis = DateTime.FromOADate(lDate.Count - 1);
                 else
                     EmulationBasis = DateTime.FromOADate(lDate[DC.Repeat * 10]);
+                rteParams.RTEStartIndex = FindDateIndex(EmulationBasis.ToOADate()) - 1;
             }
             rteParams.RTECount = 0;
         }
@@ -488,6 +490,7 @@ namespace BrareNex.DataFeed
                         EmulationBasis = DateTime.FromOADate(lDate.Count - 1);
                     else
                         EmulationBasis = DateTime.FromOADate(lDate[DC.Repeat * 10]);
+                    rteParams.RTEStartIndex = FindDateIndex(EmulationBasis.ToOADate()) - 1;
                 }
                 rteParams.RTECount = 0;
                 UpdateBars(DC.CycleBase, DC.Repeat, FixedTime);

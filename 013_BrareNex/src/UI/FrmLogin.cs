@@ -552,8 +552,7 @@ namespace BrareNex.UI
                                     {
                                         #region Authentication successful
                                         // Only action "I" with one of these tags is acted on;
-                                        // other files are downloaded and dropped. OTFEEDER goes
-                                        // through the same check as WTFEEDER.
+                                        // other files are downloaded and dropped.
                                         switch (serviceFile.sAction)
                                         {
                                             case "I":
@@ -577,8 +576,8 @@ namespace BrareNex.UI
                                                         #endregion
                                                         break;
                                                     case "OTFEEDER":
-                                                        #region WT service initialization
-                                                        SymbolDataManager.Instance.CheckWTFeederStream(result);
+                                                        #region OT feeder initialization
+                                                        SymbolDataManager.Instance.CheckOTFeederStream(result);
                                                         #endregion
                                                         break;
                                                 }

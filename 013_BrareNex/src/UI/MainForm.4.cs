@@ -549,6 +549,8 @@ namespace BrareNex.UI
 						break;
 				}
 				WCFG.TickerTag = ((BaseWrapper)this.tvSymbols.SelectedNode.Tag).TickerNameTag;
+				// The Window menu names the chart by Symbol, which the copy brings from the defaults.
+				WCFG.Symbol = WCFG.TickerTag;
 				this.ShowChart((BaseWrapper)this.tvSymbols.SelectedNode.Tag, WCFG);
 			}
 		}

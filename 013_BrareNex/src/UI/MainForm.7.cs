@@ -200,9 +200,9 @@ namespace BrareNex.UI
                                     AddTGNode(ndrc, ndCurrent);
                                 }
                                 else
-                                    if (ndCurrent.Tag is TickerWrapper)
+                                    if (ndCurrent.Tag is BaseWrapper)
                                     {
-                                        ((TickerWrapper)ndCurrent.Tag).Group = parentTg.GUID;
+                                        ((BaseWrapper)ndCurrent.Tag).Group = parentTg.GUID;
                                         AddTWNode(ndrc, ndCurrent);
                                     }
                             }
@@ -226,9 +226,9 @@ namespace BrareNex.UI
                                     AddTGNode(ndrc, ndCurrent);
                                 }
                                 else
-                                    if (ndCurrent.Tag is TickerWrapper)
+                                    if (ndCurrent.Tag is BaseWrapper)
                                     {
-                                        ((TickerWrapper)ndCurrent.Tag).Group = parentTg.GUID;
+                                        ((BaseWrapper)ndCurrent.Tag).Group = parentTg.GUID;
                                         AddTWNode(ndrc, ndCurrent);
                                     }
                             }

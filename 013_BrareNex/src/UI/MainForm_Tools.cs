@@ -597,7 +597,7 @@ namespace BrareNex.UI
             else
             {
                 m.Remove();
-                ((TickerWrapper)m.Tag).Group = "";
+                ((BaseWrapper)m.Tag).Group = "";
                 AddTWNode(tvSymbols.Nodes, m);
             }
         }
@@ -796,6 +796,7 @@ namespace BrareNex.UI
                         pmcExportCSVData.Visible = true;
                         pmcLoadTicker.Visible = true;
                         pmcCharts.Visible = true;
+                        pmcEditHistory.Visible = true;
                         pmcSeparator0.Visible = true;
                         pmcSeparator1.Visible = true;
                     }
@@ -806,6 +807,7 @@ namespace BrareNex.UI
                         pmcExportCSVData.Visible = false;
                         pmcLoadTicker.Visible = false;
                         pmcCharts.Visible = false;
+                        pmcEditHistory.Visible = false;
                         pmcSeparator0.Visible = false;
                         pmcSeparator1.Visible = false;
                     }

@@ -99,7 +99,7 @@ namespace BrareNex.UI.Common
 			//Make the value bar at least one chunk wide so they can always see something non-zero..
 			if (ColorBarWidth == 0 && this.Value > 0)
 			{
-				ColorBarWidth = ProgressBarRenderer.ChunkThickness;
+				ColorBarWidth = Application.RenderWithVisualStyles ? ProgressBarRenderer.ChunkThickness : 1;
 			}
 
 
