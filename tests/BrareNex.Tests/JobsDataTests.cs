@@ -32,9 +32,9 @@ namespace BrareNex.Tests
             string cfg = ProgramRun.NewConfig();
             File.WriteAllText(Path.Combine(cfg, "Tickers.xml"),
                 "<Tickers TickerWrapper_ID=\"3\"><Ticker TickerName=\"AAA\" ID=\"1\" /><Ticker TickerName=\"BBB\" ID=\"2\" /></Tickers>");
-            Directory.CreateDirectory(Path.Combine(cfg, "Data"));
             if (bars)
             {
+                Directory.CreateDirectory(Path.Combine(cfg, "Data"));
                 using (BinaryWriter bw = new BinaryWriter(File.Create(Path.Combine(cfg, "Data", "M000001"))))
                     for (int i = 0; i < 120; i++)
                         foreach (double x in new[] { OA(2020, 1, 2, 9, 30) + i / 1440.0, 99.5 + i, 101.0 + i, 99.0 + i, 100.0 + i, 10 })
@@ -134,6 +134,7 @@ namespace BrareNex.Tests
                 run.Call("pmcLoadTicker_Click", Menu);
                 shown["D1"] = Shown(run);
                 window = ((TD.SandBar.MenuItemBase)ProgramRun.Get(run.Main, "miWindow")).Items[0].Text;
+                // The ticker's own node opens a chart with the default settings: day bars.
                 run.Select("AAA");
                 run.Call("pmcLoadTicker_Click", Menu);
                 shown["AAA"] = Shown(run);
@@ -174,8 +175,8 @@ namespace BrareNex.Tests
             var shown = new List<string[]>();
             ProgramRun.Run(cfg, run =>
             {
-                // Win Trade > New: AAA's minute bars from their first bar, the earliest start the
-                // dialog offers.
+                // Trading Emulation toolbar > Create Emulation: AAA's minute bars from their first
+                // bar, the earliest start the dialog offers.
                 run.Answer<FrmEMConfiguration>(f =>
                 {
                     ((Crownwood.DotNetMagic.Controls.TabControl)ProgramRun.Get(f, "tpcLists")).SelectedTab = (Crownwood.DotNetMagic.Controls.TabPage)ProgramRun.Get(f, "tpMinutes");

@@ -558,6 +558,8 @@ namespace Melsator.Finance.Win
 						DrawBars(g, fa, s, e);
 					for (int k = 0; k < fa.FormulaDataArray.Count; k++)
 						DrawData(g, fa, fa.FormulaDataArray[k], k, s, e);
+					if (fa.bMain && Count > 0)
+						DrawTriggers(g, fa);
 					g.ResetClip();
 					g.DrawRectangle(pAxis, fa.rPlot);
 					if (ReferenceEquals(fa, SelectedArea))
@@ -879,6 +881,38 @@ namespace Melsator.Finance.Win
 				using (Brush b = new SolidBrush(p.Color))
 					g.DrawString(s, fText, b, x, y);
 				x += g.MeasureString(s, fText).Width + 4;
+			}
+		}
+
+		/// <summary>
+		/// The trading trigger of the bound data manager: each level as a line across the price area,
+		/// named by its key in the trigger file. Value k of a level holds from the time of day T[k];
+		/// the one for the last bar's time is drawn (before the first time, the last of the day before).
+		/// </summary>
+		private void DrawTriggers(Graphics g, FormulaArea fa)
+		{
+			DataManagerBase dm = Owner.IntraDataManager ?? Owner.HistoryDataManager;
+			TCPTradeTriggerS tt = dm == null ? null : dm.TCPTradeTrigger;
+			if (tt == null)
+				return;
+			double d = Dates[Count - 1];
+			int k = Array.FindLastIndex(tt.T, t => t <= d - Math.Floor(d));
+			if (k < 0)
+				k = tt.T.Length - 1;
+			string[] asName = { "DR1", "DS1", "DR2", "DS2", "WR", "WS", "MR", "MS" };
+			double[][] aad = { tt.RD1, tt.SD1, tt.RD2, tt.SD2, tt.RW, tt.SW, tt.RM, tt.SM };
+			for (int i = 0; i < aad.Length; i++)
+			{
+				double v = aad[i].Length == 0 ? double.NaN : aad[i][Math.Max(0, Math.Min(k, aad[i].Length - 1))];
+				if (double.IsNaN(v))
+					continue;
+				// Resistances in the down colour, supports in the up colour.
+				using (Pen p = new Pen(i % 2 == 0 ? ChartSkin.Current.DownColor : ChartSkin.Current.UpColor))
+				using (Brush b = new SolidBrush(p.Color))
+				{
+					g.DrawLine(p, fa.rPlot.Left, fa.ValueToY(v), fa.rPlot.Right, fa.ValueToY(v));
+					g.DrawString(asName[i] + " " + FormatValue(fa, v), fText, b, fa.rPlot.Right - 90, fa.ValueToY(v) - 12);
+				}
 			}
 		}
 
