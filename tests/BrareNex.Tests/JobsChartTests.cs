@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -120,8 +119,12 @@ namespace BrareNex.Tests
         static string[] Charts(ProgramRun run)
         {
             TabbedGroups tg = (TabbedGroups)ProgramRun.Get(run.Main, "tgWorkPlace");
-            return tg.ActiveLeaf.TabPages.Cast<Crownwood.DotNetMagic.Controls.TabPage>().Select(p => (CtrlChart)p.Tag).Select(c =>
-                ((ChartWinControl)ProgramRun.Get(c, "ChartControl")).Symbol + " " + Cycle(c.DFM.DC.CycleBase, c.DFM.DC.Repeat) + " " + ((ChartWinControl)ProgramRun.Get(c, "ChartControl")).DefaultFormulas).ToArray();
+            return tg.ActiveLeaf.TabPages.Cast<Crownwood.DotNetMagic.Controls.TabPage>().Select(p =>
+            {
+                CtrlChart c = (CtrlChart)p.Tag;
+                ChartWinControl w = (ChartWinControl)ProgramRun.Get(c, "ChartControl");
+                return w.Symbol + " " + Cycle(c.DFM.DC.CycleBase, c.DFM.DC.Repeat) + " " + w.DefaultFormulas;
+            }).ToArray();
         }
 
         [Fact]
@@ -208,7 +211,7 @@ namespace BrareNex.Tests
         }
 
         [Fact]
-        public void DesktopOfTwoChartsIsBuiltExportedRemovedImportedLoadedAgainAndOpenedAtStart()
+        public void DesktopOfTwoChartsIsBuiltExportedRemovedImportedLoadedAgainAndChosenAtStart()
         {
             string cfg = NewConfig(), file = Path.Combine(cfg, "two.dtf");
             List<string> names = new List<string>();
