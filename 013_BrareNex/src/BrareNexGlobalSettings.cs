@@ -12,7 +12,7 @@ namespace BrareNex
         /// Resolves CommonApplicationData again instead of reusing CommonAppData, so both start out
         /// with the same root.
         /// </summary>
-        public static String ConfigPath = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"BrareNex.Com\BrareNex");
+        public static String ConfigPath = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BrareNex.Com", "BrareNex");
 
     }
 }

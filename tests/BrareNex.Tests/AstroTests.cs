@@ -1,4 +1,9 @@
+using System;
+using System.IO;
+using System.Linq;
 using cAstro;
+using Melsator.Finance;
+using Melsator.Finance.DataProvider;
 using Xunit;
 
 namespace BrareNex.Tests
@@ -38,6 +43,44 @@ namespace BrareNex.Tests
             // An unknown name, or one with spaces around it, falls through to Mars.
             Assert.Equal(4, astro.iplanet("XYZ"));
             Assert.Equal(4, astro.iplanet(" sun"));
+        }
+
+        // ASTCYCLE as the program gets it: FML.dll, cAstro.dll and its dllmap config in the Plugins
+        // folder of ConfigPath as the program builds it (moved under a temporary root), loaded by
+        // PluginManager in a domain whose base folder has no cAstro.dll, as BrareNex.exe's has none.
+        [Fact]
+        public void AstCycleRunsFromThePluginsFolderOfTheProgramsConfigPath()
+        {
+            string root = ProgramRun.NewConfig(), app = Path.Combine(root, "app");
+            Directory.CreateDirectory(app);
+            foreach (string f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(f => !Path.GetFileName(f).StartsWith("cAstro")))
+                File.Copy(f, Path.Combine(app, Path.GetFileName(f)));
+            AppDomain domain = AppDomain.CreateDomain("astro", null, new AppDomainSetup { ApplicationBase = app });
+            domain.SetData("root", root);
+            domain.SetData("bin", AppDomain.CurrentDomain.BaseDirectory);
+            domain.DoCallBack(RunAstCycle);
+            double[] values = (double[])domain.GetData("values");
+            AppDomain.Unload(domain);
+            Directory.Delete(root, true);
+
+            // Mars heliocentric at 0:00 UT (swetest -hel -emos).
+            Assert.Equal(new[] { 214.1313, 214.6107, 215.0908 }, values.Select(v => Math.Round(v, 4)));
+        }
+
+        static void RunAstCycle()
+        {
+            AppDomain d = AppDomain.CurrentDomain;
+            string sRelative = BrareNexGlobalSettings.ConfigPath.Substring(BrareNexGlobalSettings.CommonAppData.Length + 1);
+            string sPlugins = Path.Combine((string)d.GetData("root"), sRelative, "Plugins");
+            Directory.CreateDirectory(sPlugins);
+            foreach (string f in new[] { "FML.dll", "cAstro.dll", "cAstro.dll.config" })
+                File.Copy(Path.Combine((string)d.GetData("bin"), f), Path.Combine(sPlugins, f));
+            PluginManager.Load(sPlugins);
+            double[] date = Enumerable.Range(0, 3).Select(i => new DateTime(2020, 1, 1).AddDays(i).ToOADate()).ToArray();
+            double[] price = { 10, 10, 10 };
+            var dp = new CommonDataProvider(null);
+            dp.LoadBinary(new[] { price, price, price, price, price, date, price });
+            d.SetData("values", FormulaBase.GetFormulaByName("ASTCYCLE(MAR,HELIO,ECLIPTIC,0)").Run(dp)[0].Data);
         }
     }
 }

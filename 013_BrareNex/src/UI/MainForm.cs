@@ -331,16 +331,16 @@ namespace BrareNex.UI
                         if (InvokeStart == null)
                             InvokeStart = ()=>
                             {
-                                lForm.Connect();
+                                lForm.ConnectOnStartUp = true;
                                 lForm.ShowDialog(this);
                             };
-                        // BeginInvoke moves Connect and the modal login dialog onto the form's UI
-                        // thread when this tick arrives on another thread.
+                        // BeginInvoke moves the modal login dialog, which connects once shown, onto
+                        // the form's UI thread when this tick arrives on another thread.
                         BeginInvoke(InvokeStart);
                     }
                     else
                     {
-                        lForm.Connect();
+                        lForm.ConnectOnStartUp = true;
                         lForm.ShowDialog(this);
                     }
                 }
