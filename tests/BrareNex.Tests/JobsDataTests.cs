@@ -169,19 +169,19 @@ namespace BrareNex.Tests
         }
 
         [Fact]
-        public void EmulationOverStoredMinuteBarsPlaysPausesResumesAndResets()
+        public void EmulationOverStoredDayBarsPlaysPausesResumesToTheLastBarAndResets()
         {
             string cfg = NewConfig(true);
             var shown = new List<string[]>();
             ProgramRun.Run(cfg, run =>
             {
-                // Trading Emulation toolbar > Create Emulation: AAA's minute bars from their first
-                // bar, the earliest start the dialog offers.
+                // Trading Emulation toolbar > Create Emulation: AAA's day bars from their first bar,
+                // the earliest start the dialog offers.
                 run.Answer<FrmEMConfiguration>(f =>
                 {
-                    ((Crownwood.DotNetMagic.Controls.TabControl)ProgramRun.Get(f, "tpcLists")).SelectedTab = (Crownwood.DotNetMagic.Controls.TabPage)ProgramRun.Get(f, "tpMinutes");
-                    ((ListView)ProgramRun.Get(f, "lvMinutes")).Items[0].Selected = true;
-                    ((DateTimePicker)ProgramRun.Get(f, "dtpControlPoint")).Value = new DateTime(2020, 1, 2, 9, 30, 0);
+                    ((Crownwood.DotNetMagic.Controls.TabControl)ProgramRun.Get(f, "tpcLists")).SelectedTab = (Crownwood.DotNetMagic.Controls.TabPage)ProgramRun.Get(f, "tpDays");
+                    ((ListView)ProgramRun.Get(f, "lvDays")).Items[0].Selected = true;
+                    ((DateTimePicker)ProgramRun.Get(f, "dtpControlPoint")).Value = new DateTime(2019, 12, 30);
                     ProgramRun.Click(f, "btCreate");
                 });
                 run.Call("btEmTickerNew_Activate", Menu);
@@ -195,20 +195,21 @@ namespace BrareNex.Tests
                 wait();
                 shown.Add(Shown(run));
                 run.Call("btEmResume_Activate", Menu);
+                ProgramRun.WaitFor(() => Shown(run).Length == 15);
                 wait();
                 shown.Add(Shown(run));
                 run.Call("btEmRefresh_Activate", Menu);
                 shown.Add(Shown(run));
             });
 
-            // No bar before the first: the start moves 10 bars on, to 9:40; the chart shows the
-            // 10 bars before it, and played bars push the oldest out.
-            Assert.Equal(Enumerable.Range(100, 10).Select(c => c + "@02 09:" + (c - 70)), shown[0]);
-            Func<string[], int> played = a => int.Parse(a.Last().Split('@')[0]) - 109;
-            Assert.InRange(played(shown[1]), 1, 4);
+            // No bar before the first: the start moves 10 bars on, to 13 Jan; the chart shows the
+            // 10 bars before it, played bars are added, and the replay ends with every bar shown.
+            string[] all = Enumerable.Range(0, 15).Select(i => (50 + i) + "@" + DateTime.FromOADate(OA(2019, 12, 30) + i / 5 * 7 + i % 5).ToString("dd HH:mm")).ToArray();
+            Assert.Equal(all.Take(10), shown[0]);
+            Assert.InRange(shown[1].Length, 11, 14);
+            Assert.Equal(all.Take(shown[1].Length), shown[1]);
             Assert.Equal(shown[1], shown[2]);
-            Assert.InRange(played(shown[3]), played(shown[2]) + 1, played(shown[2]) + 4);
-            Assert.Equal(Enumerable.Range(100 + played(shown[3]), 10).Select(c => c + "@02 09:" + (c - 70)), shown[3]);
+            Assert.Equal(all, shown[3]);
             Assert.Equal(shown[0], shown[4]);
             Directory.Delete(cfg, true);
         }

@@ -81,7 +81,7 @@ namespace BrareNex.Tests
                 run.Select("TST");
                 run.Call("ShowChart");
                 run.Call("btCD1_Activate", null, EventArgs.Empty);
-                ProgramRun.WaitFor(() => Shown(run).Length == 3 && Shown(run).Last() == "13.75@09");
+                ProgramRun.WaitFor(() => Shown(run).Length == 4 && Shown(run).Last() == "13.75@09");
                 live = Shown(run);
                 run.Answer<FrmFeedersConnectionState>(f =>
                 {
@@ -118,12 +118,12 @@ namespace BrareNex.Tests
             // The OT plug-in is loaded too (not the empty slot), though nothing connects it.
             Assert.Equal(EDFStatus.disconnected, ot);
             Assert.Equal(new[] { "IQFeed No", "Yahoo! Yes", "IB No", "OpenTick No" }, state);
-            // The history is stored; the trades of 9 Jan make a new last bar on the chart, which keeps
-            // its number of bars.
+            // The history is stored; the trades of 9 Jan make a new last bar on the chart after the
+            // stored ones.
             List<double> d = new List<double>(), o = new List<double>(), h = new List<double>(), l = new List<double>(), c = new List<double>(), v = new List<double>();
             Aux.LoadBars(Path.Combine(cfg, "Data", "D000001"), false, null, int.MaxValue, d, o, h, l, c, v);
             Assert.Equal(new double[] { 11, 12, 13 }, c);
-            Assert.Equal(new[] { "12@07", "13@08", "13.75@09" }, live);
+            Assert.Equal(new[] { "11@06", "12@07", "13@08", "13.75@09" }, live);
             Assert.Contains("Connected; data folder " + data, log);
             Assert.Equal(EDFStatus.notFound, wtAfter);
             Directory.Delete(cfg, true);

@@ -1614,7 +1614,7 @@ namespace BrareNex.DataFeed
                 cChart.TimePeriods = ata;
             }
 
-            int barsCountDef = cChart.WCFG == null ? HDataBars.DateHist.Count : CalcBarsCount(dataCycle.CycleBase, dataCycle.Repeat, cChart.WCFG.Bars);
+            int barsCountDef = cChart.WCFG == null ? HDataBars.DateHist.Count + daRT["DATE"].Length : CalcBarsCount(dataCycle.CycleBase, dataCycle.Repeat, cChart.WCFG.Bars);
             barsCountDef += bFutureBars ? barsCount : 0;
 
             if (barsCountDef <= 0)
