@@ -17,6 +17,8 @@ namespace Melsator.Finance.Objects
 
 		/// <summary>Raised when another tool is chosen.</summary>
 		public event EventHandler ToolsChanged;
+		/// <summary>Raised with "BeforeCycleChange" under the profile that was active, then "AfterCycleChange" under the new one.</summary>
+		internal event Action<string> ProfileChanging;
 		/// <summary>The pointer is chosen again after each object drawn.</summary>
 		public bool ResetAfterEachDraw { get; set; }
 
@@ -101,14 +103,27 @@ namespace Melsator.Finance.Objects
 
 		private void cbProfile_SelectionChangeCommitted(object sender, EventArgs e)
 		{
-			ObjectManager.Profile.ActiveProfile = cbProfile.SelectedIndex <= 0 ? "" : (string)cbProfile.SelectedItem;
+			SwitchProfile(ObjectManager.Profile.ActiveProfile, cbProfile.SelectedIndex <= 0 ? "" : (string)cbProfile.SelectedItem);
 		}
 
 		private void btProfiles_Click(object sender, EventArgs e)
 		{
+			string sActive = ObjectManager.Profile.ActiveProfile;
 			using (ProfilesManager pm = new ProfilesManager())
 				pm.ShowDialog(this);
+			SwitchProfile(sActive, ObjectManager.Profile.ActiveProfile);
 			UpdateProfiles();
+		}
+
+		/// <summary>The open charts save their objects under the old profile and load the new profile's, as on a change of cycle.</summary>
+		private void SwitchProfile(string sOld, string sNew)
+		{
+			ObjectManager.Profile.ActiveProfile = sOld;
+			if (sOld != sNew && ProfileChanging != null)
+				ProfileChanging("BeforeCycleChange");
+			ObjectManager.Profile.ActiveProfile = sNew;
+			if (sOld != sNew && ProfileChanging != null)
+				ProfileChanging("AfterCycleChange");
 		}
 	}
 

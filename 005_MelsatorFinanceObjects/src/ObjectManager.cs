@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Melsator.Finance.Win;
@@ -118,6 +119,7 @@ namespace Melsator.Finance.Objects
 			chart.VisibleChanged += Chart_VisibleChanged;
 			pg.PropertyValueChanged += PG_PropertyValueChanged;
 			otp.ToolsChanged += OTP_ToolsChanged;
+			otp.ProfileChanging += OTP_ProfileChanging;
 		}
 
 		public string GUID
@@ -160,6 +162,7 @@ namespace Melsator.Finance.Objects
 			chart.VisibleChanged -= Chart_VisibleChanged;
 			pg.PropertyValueChanged -= PG_PropertyValueChanged;
 			otp.ToolsChanged -= OTP_ToolsChanged;
+			otp.ProfileChanging -= OTP_ProfileChanging;
 			if (pg.SelectedObject is LineObject && lObjects.Contains((LineObject)pg.SelectedObject))
 				pg.SelectedObject = null;
 			if (ReferenceEquals(tree.ObjectManager, this))
@@ -296,6 +299,14 @@ namespace Melsator.Finance.Objects
 			{
 				return ex.Message;
 			}
+		}
+
+		/// <summary>Raises the chart's event named, so that the program saves or loads the objects as on a change of cycle.</summary>
+		private void OTP_ProfileChanging(string sEvent)
+		{
+			AfterDataCycleChanged d = (AfterDataCycleChanged)typeof(ChartWinControl).GetField(sEvent, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chart);
+			if (d != null)
+				d(chart, new DataCycleChangedEventArgs(true));
 		}
 
 		#endregion

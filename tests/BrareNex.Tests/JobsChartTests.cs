@@ -305,7 +305,7 @@ namespace BrareNex.Tests
         }
 
         [Fact]
-        public void LineDrawnWithTheToolIsListedAndPastedIntoAnotherChartAndANewProfileIsKept()
+        public void LineDrawnWithTheToolIsListedPastedIntoAnotherChartAndKeptUnderItsProfile()
         {
             string cfg = NewConfig();
             List<object> seen = new List<object>();
@@ -331,7 +331,7 @@ namespace BrareNex.Tests
                 seen.Add(listed());
                 run.Call("miEditCopyPasteObject_Activate", Menu);
                 seen.Add(listed());
-                // Tools > Profiles...: a new profile.
+                // Tools > Profiles...: a new profile, which has no objects; then Default again in the profile box.
                 run.Answer<ProfilesManager>(f =>
                 {
                     run.Answer<ProfileName>(p =>
@@ -343,14 +343,19 @@ namespace BrareNex.Tests
                     ProgramRun.Click(f, "btClose");
                 });
                 typeof(ObjectToolPanel).GetMethod("btProfiles_Click", ProgramRun.Any).Invoke(otp, Menu);
+                seen.Add(listed());
+                ComboBox cb = (ComboBox)ProgramRun.Get(otp, "cbProfile");
+                cb.SelectedIndex = 0;
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", ProgramRun.Any).Invoke(cb, new object[] { EventArgs.Empty });
+                seen.Add(listed());
             });
 
             // From the first bar to the last, 39 days later.
             string line = "Line 2020-01-01 00:00 - 2020-02-09 00:00";
-            Assert.Equal(new object[] { line, true, "", line }, seen);
+            Assert.Equal(new object[] { line, true, "", line, "", line }, seen);
             XmlDocument x = new XmlDocument();
             x.Load(Path.Combine(cfg, "ObjectProfiles.xml"));
-            Assert.Equal("P1", x.DocumentElement.GetAttribute("Active"));
+            Assert.Equal("", x.DocumentElement.GetAttribute("Active"));
             Assert.Equal("P1", ((XmlElement)x.DocumentElement.SelectSingleNode("Profile")).GetAttribute("Name"));
             Directory.Delete(cfg, true);
         }
