@@ -172,6 +172,28 @@ namespace BrareNex.Tests
         }
 
         [Fact]
+        public void DataAskedForAnotherTickerOpensItsEscortChartAndTheNextAskGetsItsBars()
+        {
+            string cfg = NewConfig();
+            List<object> seen = new List<object>();
+            ProgramRun.Run(cfg, run =>
+            {
+                Open(run, "AAA", "DAY");
+                CtrlChart c = (CtrlChart)run.Call("GetActiveChart");
+                // The chart library asks the chart's data manager for BBB, as a formula naming it does.
+                c.DFM.GetData("BBB", 30, c.DFM.DC);
+                ProgramRun.WaitFor(() => c.GetSupplementaryIQM("BBB") != null);
+                Melsator.Finance.DataProvider.IDataProvider p = c.DFM.GetData("BBB", 30, c.DFM.DC);
+                seen.Add(c.Controls.OfType<CtrlEscortChart>().Count());
+                seen.Add(p.Count);
+                seen.Add(p["CLOSE"][p.Count - 1]);
+            });
+
+            Assert.Equal(new object[] { 1, 30, 158.0 }, seen);
+            Directory.Delete(cfg, true);
+        }
+
+        [Fact]
         public void ChartPropertiesChangeTheChartAndDefaultPropertiesTheChartsOpenedAfter()
         {
             string cfg = NewConfig();
