@@ -93,9 +93,10 @@ namespace BrareNex.Tests
                 Application.DoEvents();
         }
 
-        // What goes with the process: its single-instance mutex, main window and settings.
+        // What goes with the process: its single-instance mutex, main window, settings and sign-in.
         static void EndProcess()
         {
+            FrmAbout.AuthenticationMessage = "NOT AUTHENTICATED";
             Mutex mx = (Mutex)Get(typeof(MainForm), "mutexBrarenex");
             if (mx != null)
                 mx.Close();

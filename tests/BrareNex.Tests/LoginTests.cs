@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -16,17 +17,34 @@ namespace BrareNex.Tests
     // Sign-in, feeds and triggers as the user reaches them from the program's start, against the
     // sign-in stand-in and its feeder plug-ins over a data folder the test writes.
     [Collection("Program")]
-    public class LoginTests
+    public class LoginTests : IClassFixture<LoginTests.LocalMachine>
     {
-        // A config with the ticker TST (Yahoo symbol TST, day bars and live trades from the WT
-        // feeder), and a data folder with three day bars, three trades of the next day and a trigger.
+        // Mono reads MONO_REGISTRY_PATH once, at the process's first registry access (FeedersHelper's
+        // in these tests): LocalMachine keys are kept in a folder of this run, not /etc/mono/registry.
+        public sealed class LocalMachine : IDisposable
+        {
+            internal readonly string Folder = ProgramRun.NewConfig();
+            public LocalMachine() { Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Folder); }
+            public void Dispose() { Directory.Delete(Folder, true); }
+        }
+
+        readonly string registry;
+
+        public LoginTests(LocalMachine lm)
+        {
+            registry = lm.Folder;
+        }
+
+        // A config with the ticker TST (Yahoo and IQFeed symbol TST, day bars and live trades from
+        // the WT feeder, ticks from IQFeed), and a data folder with three day bars, three trades of
+        // the next day and a trigger.
         static string NewConfig(out string data)
         {
             string cfg = ProgramRun.NewConfig();
             Directory.CreateDirectory(Path.Combine(cfg, "Plugins"));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FML.dll"), Path.Combine(cfg, "Plugins", "FML.dll"));
             File.WriteAllText(Path.Combine(cfg, "Tickers.xml"),
-                "<Tickers TickerWrapper_ID=\"2\"><Ticker TickerName=\"TST\" ID=\"1\" UseYahooFeed=\"True\" YahooSymbol=\"TST\" eDayRTDF=\"2\" eDayHDF=\"2\" /></Tickers>");
+                "<Tickers TickerWrapper_ID=\"2\"><Ticker TickerName=\"TST\" ID=\"1\" UseYahooFeed=\"True\" YahooSymbol=\"TST\" eDayRTDF=\"2\" eDayHDF=\"2\" UseIQFeed=\"True\" IQFeedSymbol=\"TST\" eTickRTDF=\"1\" eTickHDF=\"1\" /></Tickers>");
             data = Path.Combine(cfg, "Service");
             Directory.CreateDirectory(data);
             File.WriteAllText(Path.Combine(data, "TST.day.csv"),
@@ -126,6 +144,42 @@ namespace BrareNex.Tests
             Assert.Equal(new[] { "12@07", "13@08", "13.75@09" }, live);
             Assert.Contains("Connected; data folder " + data, log);
             Assert.Equal(EDFStatus.notFound, wtAfter);
+            Directory.Delete(cfg, true);
+        }
+
+        [Fact]
+        public void WithIQFeedInstalledATickChartShowsTheTicksOfTheTickFileThenALiveTrade()
+        {
+            string data;
+            string cfg = NewConfig(out data);
+            // IQFeed marked installed as the README says, its client folder being the config.
+            string key = Path.Combine(registry, "LocalMachine", "software", "dtn", "iqfeed");
+            Directory.CreateDirectory(key);
+            File.WriteAllText(Path.Combine(key, "values.xml"), "<values><value name=\"EXEDIR\" type=\"string\">" + cfg + "</value></values>");
+            // 200 ticks of 8 Jan, one a second from 10:00, at prices 10 ... 209.
+            File.WriteAllText(Path.Combine(data, "TST.tick.csv"), "DATE,PRICE,VOLUME\n" + string.Concat(Enumerable.Range(0, 200)
+                .Select(i => new DateTime(2020, 1, 8, 10, 0, 0).AddSeconds(i).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "," + (10 + i) + ",1\n")));
+            string[] shown = null;
+            ProgramRun r = ProgramRun.Run(cfg, run =>
+            {
+                run.Answer<FrmLogin>(f =>
+                {
+                    ((TextBox)ProgramRun.Get(f, "_tbLogin")).Text = "demo";
+                    ((TextBox)ProgramRun.Get(f, "_tbPassword")).Text = "secret";
+                    ProgramRun.Click(f, "_btConnect");
+                    ProgramRun.WaitFor(() => !f.Visible);
+                });
+                run.Call("miFileConnect_Activate", null, EventArgs.Empty);
+                run.Select("TST", "TICK");
+                run.Call("ShowChart");
+                ProgramRun.WaitFor(() => Shown(run).Length == 3);
+                shown = Shown(run);
+            }, run => run.Answer<MessageBoxTrialAccount>(f => f.DialogResult = DialogResult.No));
+            Environment.SetEnvironmentVariable("BRARENEX_SERVICE_DATA", null);
+
+            Assert.Null(r.Crash);
+            // 100 ticks a bar: the file's two, then the first trade of 9 Jan.
+            Assert.Equal(new[] { "109@08", "209@08", "13.5@09" }, shown);
             Directory.Delete(cfg, true);
         }
 
