@@ -101,7 +101,7 @@ namespace FML
             FormulaData JUP = (SIN(3.14 * PJ / 180) + 1) * PT; /*木星*/
             JUP.Name = "JUP";
             result.Add(JUP);   //[线:线宽2,YELLOW;]
-            JUP.SetAttrs("COLORYELLOW,WIDTH2");
+            JUP.SetAttrs("YELLOW,WIDTH2");
 
             // The guide levels split the band into quarters: with PT=90 they sit at 0, 45, 90, 135
             // and 180. The 0 and 3*PT/2 lines are drawn wider.

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using Melsator.Finance;
@@ -130,6 +131,17 @@ namespace BrareNex.Tests
             Assert.Equal(101.0, fd[7]);
             Assert.True(double.IsNaN(fd[3]));
             Assert.Throws<ArgumentException>(() => fb.FML(Data("daily"), "NOSUCH(1)"));
+        }
+
+        [Fact]
+        public void LineColourIsReadWithOrWithoutTheColorPrefix()
+        {
+            FormulaPackage fp = FormulaBase.GetFormulaByName("pdegree").Run(Data("astro"));
+            FormulaData jup = fp.Single(f => f.Name == "JUP");                  // "YELLOW,WIDTH2"
+            Assert.Equal(new object[] { Color.Yellow, 2 }, new object[] { jup.FormulaUpColor, jup.LineWidth });
+            var fd = (FormulaData)new[] { 1.0 };
+            fd.SetAttrs("WIDTH1 , COLORRED");
+            Assert.Equal(Color.Red, fd.FormulaUpColor);
         }
 
         [Fact]

@@ -126,8 +126,9 @@ namespace Melsator.Finance
 		}
 
 		/// <summary>
-		/// Draw attributes, comma separated, in any case: COLORxxx, UPCOLORxxx, DOWNCOLORxxx,
-		/// WIDTHn, STYLEDASH, COLORSTICK, BRUSH#AARRGGBB, BRUSHxxx; others are kept in Attrs.
+		/// Draw attributes, comma separated, in any case: COLORxxx or a bare colour name,
+		/// UPCOLORxxx, DOWNCOLORxxx, WIDTHn, STYLEDASH, COLORSTICK, BRUSH#AARRGGBB, BRUSHxxx; others
+		/// are kept in Attrs.
 		/// </summary>
 		public void SetAttrs(string attrs)
 		{
@@ -151,6 +152,8 @@ namespace Melsator.Finance
 					FormulaDownColor = NamedColor(a.Substring(9));
 				else if (a.StartsWith("COLOR"))
 					FormulaUpColor = FormulaDownColor = NamedColor(a.Substring(5));
+				else if (!NamedColor(a).IsEmpty)
+					FormulaUpColor = FormulaDownColor = NamedColor(a);
 			}
 		}
 
