@@ -152,8 +152,12 @@ namespace Melsator.Finance
 					FormulaDownColor = NamedColor(a.Substring(9));
 				else if (a.StartsWith("COLOR"))
 					FormulaUpColor = FormulaDownColor = NamedColor(a.Substring(5));
-				else if (!NamedColor(a).IsEmpty)
-					FormulaUpColor = FormulaDownColor = NamedColor(a);
+				else
+				{
+					Color c = NamedColor(a);
+					if (!c.IsEmpty)
+						FormulaUpColor = FormulaDownColor = c;
+				}
 			}
 		}
 
