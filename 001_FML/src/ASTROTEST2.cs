@@ -28,6 +28,7 @@ namespace FML
             FormulaData AST = FML(DP, "ASTCYCLE(PL1,G,EC,0)") - FML(DP, "ASTCYCLE(PL2,G,EC,0)");
             AST.Name = "AST";
             FormulaData AS = ABS(AST);
+            AS = IF(AS > 180, 360 - AS, AS);
             AS.Name = "AS";
             // ASS is positive only while the gap AS is smaller than the orb T.
             FormulaData ASS = T - AS;

@@ -102,6 +102,7 @@ namespace BrareNex.Tests
         [InlineData("ASTCYCLE(JUP,H,EC,6)", "astro", 0, 1, 83.951120)]      // 360 - 276.0488797
         [InlineData("ASTROTEST1(10)", "astro", 0, 1, -6.460327)]            // Jup 276.0488797 - Sat 292.5092063 hel.
         [InlineData("ASTROTEST2(SUN,MER,30)", "astro", 0, 1, 24.373818)]    // 30 - (280.0095179 - 274.3833357)
+        [InlineData("ASTROTEST2(MOON,NEP,30)", "astro", 0, 3, 6.412558)]    // 30 - (360 - (346.3040473 - 9.8914891))
         [InlineData("ASTROTEST2A(MOON,SUN,30)", "astro", 0, 10, 19.557718)] // 30 - |98.7398032 - 289.1820856| + 180
         [InlineData("ASTROTEST3(20)", "astro", 0, 0, 90.0)]                 // Moon 334.1740744 - Venus 313.1834314 > 20
         [InlineData("ASTROTEST3A(30)", "astro", 0, 10, 69.507163)]          // + Mercury 288.7903582, Venus 325.4073901
