@@ -9,14 +9,14 @@ namespace FML
 		public double Bars = 3;
 		public double N1 = 25;
 		/// <summary>
-		/// Counters and last extremes are static, so they are shared by every instance and carry
-		/// over between Run calls; a second run starts from the previous run's state.
+		/// Counters and last extremes belong to each instance and are reset at the start of
+		/// every Run call.
 		/// </summary>
-		private static int upcount = 0;
-		private static int dncount = 0;
-		private static bool uptrend = true;
-		private static double hlast = 0 ;
-		private static double llast = 0;
+		private int upcount = 0;
+		private int dncount = 0;
+		private bool uptrend = true;
+		private double hlast = 0 ;
+		private double llast = 0;
 
 		#region "交易信號:BarQt(Bars, N1)"
 
@@ -39,6 +39,11 @@ namespace FML
 			try
 			{
 				DataProvider = DP;
+				upcount = 0;
+				dncount = 0;
+				uptrend = true;
+				hlast = 0;
+				llast = 0;
 				int nN = (int)this.Bars;
 				FormulaData C = (FormulaData)DP["CLOSE"];
 				FormulaData BarQt = new FormulaData(C.Length);

@@ -79,7 +79,6 @@ namespace BrareNex.Tests
         [InlineData("Speed(3,2)", "daily", 1, 4, 62.801932)]                // EMA2 of 100, 100, 50, 60.870
         [InlineData("ISI(3,1)", "daily", 0, 2, 6.666667)]                   // 100*(12-11.25)/11.25
         [InlineData("BQT(2)", "daily", 1, 8, 4.0)]                          // new highs at bars 4, 5, 7, 8
-        [InlineData("BarQt(2,25)", "daily", 0, 6, 1.0)]                     // first lower low after the up run
         [InlineData("Channel(8,2)", "daily", 0, 6, 13.65625)]               // MA8 13.375 at bar 5 + slope 0.28125
         [InlineData("GMR", "daily", 1, 0, 48.247858)]                       // (sqrt(50) - 0.125)^2
         [InlineData("notes", "daily", 1, 5, 768.0)]
@@ -132,6 +131,15 @@ namespace BrareNex.Tests
             Assert.Equal(101.0, fd[7]);
             Assert.True(double.IsNaN(fd[3]));
             Assert.Throws<ArgumentException>(() => fb.FML(Data("daily"), "NOSUCH(1)"));
+        }
+
+        [Fact]
+        public void BarQtCountsTheSameWhenRunAgain()
+        {
+            // New highs at bars 2, 4, 5, 7, 8; lower lows, once the up run reached 2, at 6 and 9.
+            double[] counts = { double.NaN, double.NaN, 1, double.NaN, 2, 3, 1, 4, 5, 1 };
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(counts, FormulaBase.GetFormulaByName("BarQt(2,25)").Run(Data("daily"))[0].Data);
         }
 
         [Fact]
