@@ -748,6 +748,7 @@ namespace cAstro
 
             // The return code and serr are not inspected. On failure the method returns whatever
             // the library left in geopos[0].
+            serr = new string(' ', 256);
             ret = swe_calc(val, planet, flgs, ref geopos[0], ref serr);
 
             // Index 0 is the longitude in degrees, because no equatorial or radian flag is set in
@@ -771,6 +772,7 @@ namespace cAstro
             jd = swe_julday(y, m, d, h, SE_GREG_CAL) + tz / 24d;
             val = jd + swe_deltat(jd);
             flgs = (SEFLG_EQUATORIAL | SEFLG_SPEED);
+            serr = new string(' ', 256);
             ret = swe_calc(val, planet, flgs, ref geopos[0], ref serr);
 
             return geopos[1];
@@ -818,6 +820,7 @@ namespace cAstro
 
             jd = swe_julday(y, m, d, h, SE_GREG_CAL) + tz / 24d;
             val = jd + swe_deltat(jd);
+            serr = new string(' ', 256);
             ret = swe_calc(val, planet, flgs, ref geopos[0], ref serr);
             return geopos[3];
         }
@@ -904,7 +907,7 @@ namespace cAstro
             attemp = 15;
             // 256 | 2 means SEFLG_SPEED | SEFLG_SWIEPH.
             iflag = 256 | 2;
-            serr = "";
+            serr = new string(' ', 256);
             starname = "";
             // The added bits are SE_BIT_DISC_CENTER and SE_BIT_NO_REFRACTION. The event is
             // therefore the disc centre crossing the geometric horizon, and the pressure and
