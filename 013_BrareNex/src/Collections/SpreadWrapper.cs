@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 
 
 namespace BrareNex.Collections {
@@ -49,10 +50,9 @@ namespace BrareNex.Collections {
             xEl.SetAttribute("sSymbolA", sSymbolA);
             xEl.SetAttribute("sSymbolB", sSymbolB);
             xEl.SetAttribute("sSpreadFormula", sSpreadFormula);
-            // Written with the current culture's number format and read back with Double.Parse in
-            // the same culture. Under a different decimal separator the parse can fail or misread
-            // the value.
-            xEl.SetAttribute("dAdjustVolume", dAdjustVolume.ToString());
+            // Written with the invariant number format. Load also reads values written earlier in
+            // the current culture's number format.
+            xEl.SetAttribute("dAdjustVolume", dAdjustVolume.ToString(CultureInfo.InvariantCulture));
         }
 
         public override void Load(XmlElement xEl) {
@@ -61,7 +61,11 @@ namespace BrareNex.Collections {
             sSymbolB = xEl.GetAttribute("sSymbolB");
             sSpreadFormula = xEl.GetAttribute("sSpreadFormula");
             try {
-                dAdjustVolume = Double.Parse(xEl.GetAttribute("dAdjustVolume"));
+                double dParsed;
+                string sAdjustVolume = xEl.GetAttribute("dAdjustVolume");
+                if (!Double.TryParse(sAdjustVolume, NumberStyles.Float, CultureInfo.InvariantCulture, out dParsed))
+                    dParsed = Double.Parse(sAdjustVolume);
+                dAdjustVolume = dParsed;
             }
             catch {
             }
