@@ -48,6 +48,10 @@ namespace BrareNex
         {
             DefaultWcfg.Symbol = "~BrareNexDefConfig~";
             DefaultWcfg.TickerTag = "~All~";
+            PEOConfirmOnExit = true;
+            PEOConfirmDesktopSave = true;
+            PEORewriteDesktopNoConfirmation = true;
+            PEODesktopSaveMode = DesktopSaveMode.AlwaysSave;
         }
 
         WinChartConfig wcfgDefault = new WinChartConfig();

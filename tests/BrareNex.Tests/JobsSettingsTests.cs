@@ -129,6 +129,7 @@ namespace BrareNex.Tests
             foreach (string page in new[] { "forum/", "Documentation.aspx", "Download.aspx", "User/User_Services.aspx" })
                 expected.Add("Failed to open web page.: Failed to open \"http://www.chartsoft.example/" + page
                     + "\" page. This can be caused by security policy on your PC. Please try to open it manually.");
+            expected.Add("Close application: Do you really want to exit?");
             Assert.Equal(expected, run.Boxes);
             Directory.Delete(config, true);
         }

@@ -17,8 +17,9 @@ namespace BrareNex.Tests
     // One run of the program from Main, as StartTests starts it. Once the main window is up (the
     // login form of the second start tick exists), the steps run on its UI thread; dialogs the
     // program opens are answered by the handlers queued with Answer, message boxes are recorded
-    // ("caption: text") and answered with the queued results (OK otherwise). Closing the window
-    // ends the run; the next Run starts the program again, as after a process exit.
+    // ("caption: text") and answered with the queued results (OK otherwise, Yes at the close).
+    // Closing the window ends the run; the next Run starts the program again, as after a process
+    // exit.
     internal sealed class ProgramRun
     {
         internal const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
@@ -123,7 +124,7 @@ namespace BrareNex.Tests
                 invoker.CreateControl();
                 typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", Any).SetValue(null, invoker);
                 HashSet<Form> seen = new HashSet<Form>();
-                bool started = false;
+                bool started = false, closing = false;
                 DateTime until = DateTime.Now.AddSeconds(60);
                 // A timer does not tick again while its own Tick runs, so every answer and the
                 // steps, which may open modal dialogs, run with a new timer watching.
@@ -153,7 +154,7 @@ namespace BrareNex.Tests
                         else if (name == "MessageBoxForm")
                         {
                             run.Boxes.Add(f.Text + ": " + Get(f, "msgbox_text"));
-                            f.DialogResult = run.BoxAnswers.Count > 0 ? run.BoxAnswers.Dequeue() : DialogResult.OK;
+                            f.DialogResult = run.BoxAnswers.Count > 0 ? run.BoxAnswers.Dequeue() : closing ? DialogResult.Yes : DialogResult.OK;
                         }
                         else if (f is FrmStartDesktop)
                             f.DialogResult = DialogResult.Cancel;
@@ -179,6 +180,7 @@ namespace BrareNex.Tests
                         catch (Exception e) { failed = failed ?? e; }
                     });
                     // An expected crash closes the program by itself.
+                    closing = true;
                     if (!run.CrashExpected)
                         blocking(() => { if (!m.IsDisposed && m.Visible) m.Close(); });
                 };

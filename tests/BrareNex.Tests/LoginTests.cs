@@ -129,7 +129,8 @@ namespace BrareNex.Tests
             Environment.SetEnvironmentVariable("BRARENEX_SERVICE_DATA", null);
 
             Assert.Null(r.Crash);
-            Assert.Equal("Connection...: Sign-in refused: enter a user name and a password.", r.Boxes.Single());
+            Assert.Equal(new[] { "Connection...: Sign-in refused: enter a user name and a password.", "Close application: Do you really want to exit?",
+                "Save desktop: Do you want to save your current desktop?" }, r.Boxes);
             Assert.True(connected);
             Assert.StartsWith("NA;User: demo", account);
             Assert.Contains("trial", account);
