@@ -1050,14 +1050,14 @@ namespace BrareNex.DataFeed
         }
 
         /// <summary>
-        /// This reads FirstDate of both sides and returns the earlier one.
+        /// This reads LastDate of both sides and returns the earlier one.
         /// </summary>
         public double LastDate
         {
             get
             {
-                double dateA = iqmA.FirstDate;
-                double dateB = iqmB.FirstDate;
+                double dateA = iqmA.LastDate;
+                double dateB = iqmB.LastDate;
 
                 if (double.IsNaN(dateA) || double.IsNaN(dateB))
                     return double.NaN;
@@ -1075,7 +1075,7 @@ namespace BrareNex.DataFeed
             get 
             {
                 IDataProvider dp = GetData(sWrapper.TickerNameTag, BarCount);
-                double[] highs = dp["HIGH"];
+                double[] highs = dp != null ? dp["HIGH"] : new double[0];
                 if (highs.Length == 0)
                     return double.NaN;
 
@@ -1092,7 +1092,7 @@ namespace BrareNex.DataFeed
             get 
             {
                 IDataProvider dp = GetData(sWrapper.TickerNameTag, BarCount);
-                double[] lows = dp["LOW"];
+                double[] lows = dp != null ? dp["LOW"] : new double[0];
                 if (lows.Length == 0)
                     return double.NaN;
 
