@@ -188,7 +188,7 @@ namespace BrareNex.DataFeed
             }
             // The last timestamp is the date of the newest bar in the window. With an empty list
             // it falls back to DateTime.MinValue.
-            dLastTimestamp = lDate.Count == 0 ? DateTime.MinValue.ToOADate() : lDate[rteParams.RTEStartIndex + rteParams.RTECount - 1];
+            dLastTimestamp = (lDate.Count == 0 || rteParams.RTEStartIndex + rteParams.RTECount < 1) ? DateTime.MinValue.ToOADate() : lDate[rteParams.RTEStartIndex + rteParams.RTECount - 1];
             return cdpMine;
         }
 
@@ -251,6 +251,9 @@ namespace BrareNex.DataFeed
                     // Tick files fill only the date, open and volume lists. Int32.MaxValue is
                     // the tick count; the bar loaders below take every bar from start date 0.0.
                     Aux.LoadTicks(Ticker.TickFileName, UseCustomSessions, RealSessions, Int32.MaxValue, lDate, lOpen, lVolume);
+                    lHigh.AddRange(lOpen);
+                    lLow.AddRange(lOpen);
+                    lClose.AddRange(lOpen);
                     break;
                 case DataCycleBase.Minute:
                 case DataCycleBase.SecondBar:
@@ -273,7 +276,7 @@ namespace BrareNex.DataFeed
                     EmulationBasis = DateTime.FromOADate(lDate.Count - 1);
                 else
                     EmulationBasis = DateTime.FromOADate(lDate[DC.Repeat * 10]);
-                rteParams.RTEStartIndex = FindDateIndex(EmulationBasis.ToOADate()) - 1;
+                rteParams.RTEStartIndex = Math.Max(0, FindDateIndex(EmulationBasis.ToOADate()) - 1);
             }
             rteParams.RTECount = 0;
         }
@@ -490,7 +493,7 @@ namespace BrareNex.DataFeed
                         EmulationBasis = DateTime.FromOADate(lDate.Count - 1);
                     else
                         EmulationBasis = DateTime.FromOADate(lDate[DC.Repeat * 10]);
-                    rteParams.RTEStartIndex = FindDateIndex(EmulationBasis.ToOADate()) - 1;
+                    rteParams.RTEStartIndex = Math.Max(0, FindDateIndex(EmulationBasis.ToOADate()) - 1);
                 }
                 rteParams.RTECount = 0;
                 UpdateBars(DC.CycleBase, DC.Repeat, FixedTime);
