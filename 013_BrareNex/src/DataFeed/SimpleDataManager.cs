@@ -207,8 +207,8 @@ namespace BrareNex.DataFeed
         private void TaskStarted(DataCycleBase dcb, EDataFeed df)
         {
             _bProcessingHistory = true;
-            // This is raised without a null check, unlike TaskFinished.
-            OnDataFeedMessage();
+            // Raised only when someone has subscribed, as in TaskFinished.
+            OnDataFeedMessage?.Invoke();
             if (OnDataFeedDataCycle != null)
             {
                
@@ -1163,9 +1163,8 @@ namespace BrareNex.DataFeed
             {
                 double[] daFBS = new double[iFB];
                 double[] daEmpty = new double[iFB];
-                // The loop starts at 1, so index 0 keeps date 0 and value 0; only the later slots
-                // get a NaN value and a projected date.
-                for (int i = 1; i < iFB; ++i)
+                // Every slot gets a NaN value and a projected date.
+                for (int i = 0; i < iFB; ++i)
                 {
                     daEmpty[i] = double.NaN;
                     // Step one period at a time until the date falls on a working day inside a
@@ -1925,8 +1924,8 @@ namespace BrareNex.DataFeed
             }
             else if (!_bProcessingHistory)
             {
-                // This is invoked without a null check; it throws if nobody has subscribed.
-                OnDataFeedMessage();
+                // This is invoked only when someone has subscribed.
+                OnDataFeedMessage?.Invoke();
 
             }
 
