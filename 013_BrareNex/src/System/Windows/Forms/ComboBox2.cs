@@ -36,9 +36,9 @@ namespace System.Windows.Forms
                 return;
             }
 
-            // Selection and text are read only while the control is accessible; otherwise the
+            // Selection and text are read only while the control's handle exists; otherwise the
             // change is left as typed.
-            if (!IsAccessible) { return; }
+            if (!IsHandleCreated) { return; }
 
             int nStart = SelectionStart;
             int length = SelectionLength;
