@@ -107,6 +107,9 @@ namespace BrareNex
 
 				foreach(ManagementObject mHD in groupHD.Get())
 				{
+					if(i >= listHD.Count)
+						break;
+
 					oHD = (HardDrive)listHD[i];
 
 					if(mHD["SerialNumber"] == null) 
