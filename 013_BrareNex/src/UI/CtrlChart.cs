@@ -1487,6 +1487,11 @@ namespace BrareNex.UI
         private void IQ_OnIntermediateHistoryLoad()
         {
             VoidHandler tbChartControlVE = null, tbATSCVE = null;
+            if (InvokeRequired)
+            {
+                Invoke(new VoidHandler(IQ_OnIntermediateHistoryLoad));
+                return;
+            }
             ChartControl.CurrentDataCycle = DFM.DC;
             MainForm.Instance.ChartSettingsEnabled = DFM.IsDataLoaded;
             if (!SymbolDataManager.Instance.bSilentMode)
@@ -1549,6 +1554,11 @@ namespace BrareNex.UI
         void IQM_OnDataLoaded()
         {
             VoidHandler tbC = null;
+            if (InvokeRequired)
+            {
+                Invoke(new VoidHandler(IQM_OnDataLoaded));
+                return;
+            }
             ChartControl.CurrentDataCycle = DFM.DC;
             if (InvokeRequired)
             {
