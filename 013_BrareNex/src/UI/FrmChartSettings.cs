@@ -220,6 +220,9 @@ namespace BrareNex.UI
             // through WCFG.
             Initialize(new WinChartConfig(wcfg), defSettings);
 
+            // Without a chart there is no feed to emulate, so the Emulator tab is removed.
+            tabControl1.TabPages.Remove(tabPage5);
+
             // The designer leaves tab 5 selected, so this starts on the first page.
             tabControl1.SelectedIndex = 0;
         }
@@ -292,11 +295,12 @@ namespace BrareNex.UI
 			{
 				_rbT10.Enabled =  _rbT100.Enabled = _rbT500.Enabled = false;
 
-				// Replacing the items drops the selection Initialize made, and the combo restarts
-				// at its first entry.
+				// Replacing the items drops the selection Initialize made, so the cycle name is
+				// restored, or the first entry when it is not listed.
+				string sOther = _fcbDCOther.Text;
 				_fcbDCOther.Items.Clear();
 				_fcbDCOther.Items.AddRange(new object[] { "MINUTE", "HOUR", "DAY", "WEEK", "MONTH", "YEAR" });
-				_fcbDCOther.SelectedIndex = 0;
+				_fcbDCOther.SelectedIndex = Math.Max(0, _fcbDCOther.Items.IndexOf(sOther));
 	
 				EnableTickControls(false);
 			}
@@ -305,6 +309,7 @@ namespace BrareNex.UI
             // minutes and hours, or days and longer.
             if (cf.DFM.Emulation)
             {
+                string sCycle = _fcbDCOther.Text;
                 _fcbDCOther.Items.Clear();
 
                 EnableTickControls(false);
@@ -338,9 +343,9 @@ namespace BrareNex.UI
                         EnableDayControls(true);
                         break;
                 }
-                // Restarts at the first entry of the rebuilt list; the cycle name Initialize
-                // selected is gone.
-                _fcbDCOther.SelectedIndex = 0;
+                // The cycle name Initialize selected is restored in the rebuilt list, or the
+                // first entry when it is not listed.
+                _fcbDCOther.SelectedIndex = Math.Max(0, _fcbDCOther.Items.IndexOf(sCycle));
 
                 // Emulation is taken to mean an EMFeedDataManager; any other type throws
                 // InvalidCastException here.
@@ -448,6 +453,10 @@ namespace BrareNex.UI
             else if (WCFG.MurreyMathConfig.CandlesPerSquare == 128)
             {
                 cbbCandlesPerSquare.SelectedIndex = 4;
+            }
+            else if (WCFG.MurreyMathConfig.CandlesPerSquare == 256)
+            {
+                cbbCandlesPerSquare.SelectedIndex = 5;
             }
             else
             {
