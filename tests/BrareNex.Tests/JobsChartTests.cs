@@ -313,6 +313,9 @@ namespace BrareNex.Tests
                     Pick(f, "_lvList", 0);
                     Name(run, "T2");
                     ProgramRun.Click(f, "_btRename");
+                    // Renamed to its own name, the template stays.
+                    Name(run, "T2");
+                    ProgramRun.Click(f, "_btRename");
                     ProgramRun.Click(f, "_btClose");
                 });
                 run.Call("miFileTemplatesCollection_Activate", Menu);

@@ -346,7 +346,7 @@ namespace BrareNex.UI
 			if (new FrmItemName(FrmItemName.TemplateUICaption, cfg.TemplateName).ShowDialog(this) == DialogResult.OK) {
 
 				// Template already exists
-				bool bReplace = _ctCollection.IsChartTemplateExists(FrmItemName.sName);
+				bool bReplace = FrmItemName.sName != cfg.TemplateName && _ctCollection.IsChartTemplateExists(FrmItemName.sName);
 
 				// If the user declines to replace, the handler returns before the name changes, so
 				// nothing is modified.
@@ -360,12 +360,12 @@ namespace BrareNex.UI
 				cfg.TemplateName = FrmItemName.sName;
 
 				// The renamed config is added under its new name first. Then its old slot is
-				// removed by the selected row's index, in both the collection and the list.
+				// removed from the collection by the selected row's index, and the list is rebuilt.
 				if (bReplace) {
 				
 					_ctCollection.AddTemplate(cfg);
 					_ctCollection.Collection.RemoveAt(_lvList.SelectedItems[0].Index);
-					_lvList.Items.RemoveAt(_lvList.SelectedItems[0].Index);
+					UpdateTemplatesList();
 				
 				} else
 					// Change name in list
@@ -410,8 +410,10 @@ namespace BrareNex.UI
 				li.Tag = cfg;
 				_lvList.Items.Add(li);
 
-				// Add template into the collection and create new filename for that template
-				_ctCollection.AddTemplate(cfg);
+				// Add template into the collection and create new filename for that template; a
+				// template of the same name is replaced in place, and the list is rebuilt.
+				if (!_ctCollection.AddTemplate(cfg))
+					UpdateTemplatesList();
 			} // if
 		} // _btImport_Click()
 
