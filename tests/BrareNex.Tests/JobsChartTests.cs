@@ -260,6 +260,9 @@ namespace BrareNex.Tests
                     ProgramRun.Click(f, "_btExport");
                     Name(run, "Pair");
                     ProgramRun.Click(f, "_btRename");
+                    // Renamed to its own name, the desktop stays.
+                    Name(run, "Pair");
+                    ProgramRun.Click(f, "_btRename");
                     names.AddRange(dc.Names);
                     run.BoxAnswers.Enqueue(DialogResult.Yes);
                     ProgramRun.Click(f, "_btRemove");

@@ -452,8 +452,10 @@ namespace BrareNex.UI
 				li.Tag = dsk;
 				_lvList.Items.Add(li);
 
-				// Add desktop into the collection and create new filename for that desktop
-				_dCollection.AddDesktop(dsk);
+				// Add desktop into the collection and create new filename for that desktop; a
+				// desktop of the same name is replaced in place, and the list is rebuilt.
+				if (!_dCollection.AddDesktop(dsk))
+					UpdateDesktopsList();
 
 			} // if
 		} // _btImport_Click()
@@ -496,7 +498,7 @@ namespace BrareNex.UI
 			if (new FrmItemName(FrmItemName.DesktopUICaption, dsk.sName).ShowDialog(this) == DialogResult.OK) {
 
 				// Desktop already exists
-				bool bReplace = _dCollection.IsDesktopExists(FrmItemName.sName);
+				bool bReplace = FrmItemName.sName != dsk.sName && _dCollection.IsDesktopExists(FrmItemName.sName);
 
 				if (
 					bReplace &&
@@ -519,11 +521,11 @@ namespace BrareNex.UI
 				// Replace existing one
 				if (bReplace) {
 				
-					// The renamed desktop is added first. Then its old slot is removed by the
-					// selected row's index, in both the collection and the list.
+					// The renamed desktop is added first. Then its old slot is removed from the
+					// collection by the selected row's index, and the list is rebuilt.
 					_dCollection.AddDesktop(dsk);
 					_dCollection.Collection.RemoveAt(_lvList.SelectedItems[0].Index);
-					_lvList.Items.RemoveAt(_lvList.SelectedItems[0].Index);
+					UpdateDesktopsList();
 				
 				} else
 					// Change name in list
