@@ -262,7 +262,7 @@ namespace BrareNex.UI
                 {
                     // Settings not remembered are asked for again on every login.
                     if (!cfg.RememberProxySettings)
-                        _btProxy_Click(null, null);
+                        this.Invoke(new VoidHandler(() => { _btProxy_Click(null, null); }));
 
                     if (cfg.ProxyNeedAuth)
                     {
