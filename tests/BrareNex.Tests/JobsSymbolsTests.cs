@@ -357,11 +357,14 @@ namespace BrareNex.Tests
                 // The high pairs A's high with B's low, the low A's low with B's high.
                 Assert.Equal(new[] { 8, 8, 8.5 }, dp["HIGH"]);
                 Assert.Equal(new[] { 3, 3.5, 4 }, dp["LOW"]);
+                // A comma is read as the decimal point.
+                Assert.Equal(1.5, ((TickerCollection)ProgramRun.Get(run.Main, "TickersCollection")).Tickers.OfType<SpreadWrapper>().Single().AdjustVolume);
             }, run =>
             {
                 run.Answer<FrmSpreadProperties>(f =>
                 {
                     ((TextBox)ProgramRun.Get(f, "tbSpreadName")).Text = "AB";
+                    ((TextBox)ProgramRun.Get(f, "tbAdjustVolume")).Text = "1,5";
                     ChooseSymbol(run, "AAA");
                     ProgramRun.Click(f, "btBrowseSymbolA");
                     ChooseSymbol(run, "BBB");

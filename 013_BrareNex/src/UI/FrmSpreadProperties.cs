@@ -549,9 +549,9 @@ namespace BrareNex.UI {
 				if (frmSEdit.ShowDialog(this) == DialogResult.OK) {
 					bSessionsChanged = true;
 
-					// The Session is changed in place, so the row's Tag needs no update.
-					session.StartTime = FrmTimeSession.StartTime;
-					session.EndTime = FrmTimeSession.EndTime;
+					// A new Session replaces the row's Tag, so the spread's own Session is untouched until OK.
+					session = new Session(FrmTimeSession.StartTime, FrmTimeSession.EndTime);
+					item.Tag = session;
 
                     item.Text = session.StartTime.TimeOfDay.ToString();
                     item.SubItems[1].Text = session.EndTime.TimeOfDay.ToString();
@@ -634,10 +634,10 @@ namespace BrareNex.UI {
 			// a second parse treats commas as the decimal point.
 			isValidDouble = String.IsNullOrEmpty(tbAdjustVolume.Text.Replace(" ", ""));
 			if (!isValidDouble) {
-				isValidDouble = double.TryParse(tbAdjustVolume.Text.Replace(" ", "").Replace(".", CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator), out adjVolume);
+				isValidDouble = double.TryParse(tbAdjustVolume.Text.Replace(" ", "").Replace(".", CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator), NumberStyles.Float, CultureInfo.InvariantCulture, out adjVolume);
 			}
 			if (!isValidDouble) {
-				isValidDouble = double.TryParse(tbAdjustVolume.Text.Replace(" ", "").Replace(",", CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator), out adjVolume);
+				isValidDouble = double.TryParse(tbAdjustVolume.Text.Replace(" ", "").Replace(",", CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator), NumberStyles.Float, CultureInfo.InvariantCulture, out adjVolume);
 			}
 
 			if (!isValidDouble) {
