@@ -852,8 +852,8 @@ namespace BrareNex.UI
 					if( newSession.ShowDialog( this ) == DialogResult.OK )
 					{
 						bSessionsChanged = true;
-						session.StartTime = FrmTimeSession.StartTime;
-						session.EndTime = FrmTimeSession.EndTime;
+						session = new Session( FrmTimeSession.StartTime, FrmTimeSession.EndTime );
+						item.Tag = session;
 						item.Text = session.StartTime.TimeOfDay.ToString();
 						item.SubItems[1].Text = session.EndTime.TimeOfDay.ToString();
 					}
