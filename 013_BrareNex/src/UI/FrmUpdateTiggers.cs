@@ -424,7 +424,12 @@ namespace BrareNex.UI
                     // Proxy settings not marked to be remembered are wiped in Login_FormClosing,
                     // so they are asked for again here before a run.
                     if (!appConfig.RememberProxySettings)
-                        _btProxy_Click(null, null);
+                    {
+                        if (InvokeRequired)
+                            Invoke(new VoidHandler(() => _btProxy_Click(null, null)));
+                        else
+                            _btProxy_Click(null, null);
+                    }
 
                     // The address is built as "host:port", e.g. "proxy" and 8080 give
                     // "proxy:8080". The three-argument credential with a domain is used only when
@@ -443,6 +448,12 @@ namespace BrareNex.UI
                 // the dialog.
                 for (int i = 0; i < guids.Length; i++)
                 {
+                    if (_bgwProcessor.CancellationPending)
+                    {
+                        e.Cancel = true;
+                        break;
+                    }
+
                     PushConnectionMessage("Loading tigger data...");
 
                     string symbolName = "";
@@ -476,7 +487,7 @@ namespace BrareNex.UI
                 if (updated)
                     SimpleDataManager.StRebind();
 
-                _bAllowWindowsClose = true;
+                _bAllowWindowsClose = !e.Cancel;
             }
             catch (Exception ex)
             {
