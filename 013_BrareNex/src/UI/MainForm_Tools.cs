@@ -274,8 +274,8 @@ namespace BrareNex.UI
             csWnd.Bars = cs.Bars;
             csWnd.Points = cs.Points;
             CtrlChart c = GetActiveChart();
-            // This reads the active chart before the null check made after the dialog closes.
-            csWnd.LockScale = c.ChartControl.LockScale;
+            // The lock flag is read only when a chart is active.
+            if (c != null) csWnd.LockScale = c.ChartControl.LockScale;
             if (csWnd.ShowDialog() == DialogResult.OK && c != null)
             {
                 FormulaArea f = c.ChartControl.Chart.SelectedArea;
