@@ -110,11 +110,16 @@ namespace BrareNex
                 url = sr.ReadToEnd().Trim();
                 string[] wcData;
                 string[] dataArray = url.Split('\n');
-                if (dataArray.Length > 1)
+                int last = dataArray.Length - 1;
+                while (last > 0 && dataArray[last].Trim().StartsWith("<!--", StringComparison.Ordinal))
                 {
-                    // The last line of the reply is taken as the earliest row. Its first column is
-                    // the date.
-                    wcData = dataArray[dataArray.Length - 1].Split(',');
+                    last--;
+                }
+                if (last > 0)
+                {
+                    // The last line of the reply that is not an HTML comment is taken as the
+                    // earliest row. Its first column is the date.
+                    wcData = dataArray[last].Split(',');
                     dtStart = DateTime.Parse(wcData[0], CultureInfo.InvariantCulture);
                 }
                 return "";
@@ -428,6 +433,10 @@ namespace BrareNex
             // whole records.
             long retValue = (FindRecord(binReader, recordSize, date, 0, binReader.BaseStream.Length - recordSize)) / recordSize;
             long maxRecords = binReader.BaseStream.Length / recordSize;
+            if (retValue >= maxRecords)
+            {
+                retValue = maxRecords - 1;
+            }
 
             binReader.BaseStream.Seek(retValue * recordSize, SeekOrigin.Begin);
             double dateFound = binReader.ReadDouble();
@@ -1420,7 +1429,7 @@ namespace BrareNex
                                     eofd++;
                                     for (int i = 0; i < countSeconds; i++)
                                     {
-                                        timeChunk.Add(dateSeconds + i * Utils.OneMinute / countSeconds);
+                                        timeChunk.Add(dateSeconds + (countSeconds - 1 - i) * Utils.OneMinute / countSeconds);
                                     }
                                     countSeconds = 0;
                                     timeChunk.Reverse();
@@ -1446,7 +1455,7 @@ namespace BrareNex
                             eofd++;
                             for (int i = 0; i < countSeconds; i++)
                             {
-                                timeChunk.Add(dateSeconds + i * Utils.OneMinute / countSeconds);
+                                timeChunk.Add(dateSeconds + (countSeconds - 1 - i) * Utils.OneMinute / countSeconds);
                             }
                             timeChunk.Reverse();
                             date.AddRange(timeChunk);
@@ -1488,6 +1497,11 @@ namespace BrareNex
                 using (BinaryReader binReader = GetReader(fileName))
                 {
                     long rec = (FindRecord(binReader, TickRecordSize, dateBasis)) / TickRecordSize;
+                    long maxRecords = binReader.BaseStream.Length / TickRecordSize;
+                    if (rec >= maxRecords)
+                    {
+                        rec = maxRecords - 1;
+                    }
 
                     try
                     {
@@ -1651,8 +1665,8 @@ namespace BrareNex
 
         /// <summary>
         /// Builds a decimal string from the digits of value and appends cipher as an extra final
-        /// digit, then parses it back. The sign prefix is overwritten when logValue is 0 or less,
-        /// so negative inputs in that range come back positive.
+        /// digit, then parses it back. The sign prefix is overwritten when the absolute value is
+        /// below 1, so negative inputs in that range come back positive.
         /// </summary>
         public static double SetLastCipher(double value, byte cipher)
         {
@@ -1660,7 +1674,7 @@ namespace BrareNex
             value = Math.Abs(value);
             int logValue = (int)Math.Log10(value);
 
-            if (logValue <= 0)
+            if (value < 1)
             {
                 v = "0.";
                 for (int i = 0; i > logValue; i--)
@@ -1678,7 +1692,7 @@ namespace BrareNex
             }
             else
             {
-                int pow = (int)Math.Log10(value) - 1;
+                int pow = Math.Max(logValue - 1, 0);
                 value = value / Math.Pow(10, pow);
                 v += ((int)value).ToString(CultureInfo.InvariantCulture);
 
@@ -1687,7 +1701,7 @@ namespace BrareNex
                 for (int i = 0; i < offset; i++)
                 {
                     value *= 10;
-                    if (logValue - 1 == i)
+                    if (Math.Max(logValue - 1, 0) == i)
                     {
                         v += ".";
                     }
@@ -1713,7 +1727,7 @@ namespace BrareNex
         {
             value = Math.Abs(value);
             int logValue = (int)Math.Log10(value);
-            logValue -= logValue < 0 ? 11 : 10;  //because (int)Math.Log10(1) = 0;
+            logValue -= value < 1 ? 11 : 10;  //because (int)Math.Log10(1) = 0;
             value = value / Math.Pow(10, logValue);
             return (byte)(value % 10);
         }
