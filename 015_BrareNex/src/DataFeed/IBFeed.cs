@@ -63,25 +63,28 @@ namespace BrareNex.DataFeed
         #region WatchedTicker interface
         /// <summary>
         /// Builds the chart's series from the unfiltered bars so a chart added late sees the full
-        /// history that falls in its sessions. Runs without taking oMonitor, and an existing chart
+        /// history that falls in its sessions. Runs under oMonitor, and an existing chart
         /// with the same GUID is replaced.
         /// </summary>
         public override void AddChart(string GUID, List<Session> sessions)
         {
-            ChartWTIB newChart = new ChartWTIB(GUID, sessions);
-            for(int i = 0; i < mDateMTF.Count; ++i)
+            lock(oMonitor)
             {
-                if(newChart.IsInSessions(DateTime.FromOADate(mDateMTF[i])))
+                ChartWTIB newChart = new ChartWTIB(GUID, sessions);
+                for(int i = 0; i < mDateMTF.Count; ++i)
                 {
-                    newChart.mDateMT.Add(mDateMTF[i]);
-                    newChart.mOpenMT.Add(mOpenMTF[i]);
-                    newChart.mCloseMT.Add(mCloseMTF[i]);
-                    newChart.mHighMT.Add(mHighMTF[i]);
-                    newChart.mLowMT.Add(mLowMTF[i]);
-                    newChart.mVolumeMT.Add(mVolumeMTF[i]);
+                    if(newChart.IsInSessions(DateTime.FromOADate(mDateMTF[i])))
+                    {
+                        newChart.mDateMT.Add(mDateMTF[i]);
+                        newChart.mOpenMT.Add(mOpenMTF[i]);
+                        newChart.mCloseMT.Add(mCloseMTF[i]);
+                        newChart.mHighMT.Add(mHighMTF[i]);
+                        newChart.mLowMT.Add(mLowMTF[i]);
+                        newChart.mVolumeMT.Add(mVolumeMTF[i]);
+                    }
                 }
+                charts[GUID] = newChart;
             }
-            charts[GUID] = newChart;
         }
         /// <summary>
         /// Appends the pending minute bar to the unfiltered series, to the ticker-level filtered
