@@ -5,7 +5,7 @@ using Xunit;
 
 namespace BrareNex.Tests
 {
-    // Expected values come from the zone rows in 014_BrareNexCommon and agree with the system's
+    // Expected values come from the zone rows in BrareNex.Common and agree with the system's
     // tz data (zdump -v America/Indiana/Vevay, Australia/Hobart, Asia/Kabul, America/Anchorage).
     public class TzTimeZoneTests
     {
