@@ -190,7 +190,7 @@ namespace BrareNex.UI
 
 			for( int j = 0; j < tickerObject.Sessions.Count; j++ )
 			{
-				Session session = (Session)tickerObject.Sessions[j];
+				Session session = tickerObject.Sessions[j];
                 TimeSpan ts = session.StartTime.TimeOfDay;
 				ListViewItem newItem = new ListViewItem(ts.ToString());
 				newItem.SubItems.Add(session.EndTime.TimeOfDay.ToString());
