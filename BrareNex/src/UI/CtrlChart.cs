@@ -1598,8 +1598,7 @@ namespace BrareNex.UI
         {
             get
             {
-                bool b = bPingIQMs;
-                return b;
+                return bPingIQMs;
             }
             set
             {
