@@ -329,10 +329,10 @@ namespace BrareNex.UI
 		{
 			if (_lvList.SelectedItems.Count > 0) {
 
-				CtrlChart sender2 = MainForm.Instance.GetActiveChart();
+				CtrlChart cf = MainForm.Instance.GetActiveChart();
 
-                if (sender2 != null) {
-                    sender2.LoadTemplate((WinChartConfig) _lvList.SelectedItems[0].Tag);
+                if (cf != null) {
+                    cf.LoadTemplate((WinChartConfig) _lvList.SelectedItems[0].Tag);
 				}
 			} // if
 		} // _btLoad_Click()
