@@ -1119,20 +1119,20 @@ namespace BrareNex.UI
                 //
                 if (DFM is SimpleDataManager)
                 {
-                    SimpleDataManager _iqm = (SimpleDataManager)DFM;
-                    if (_iqm.CurrentRTDataFeed != _iqm.Ticker.GetCorrespondingRTDF(_iqm.DC.CycleBase))
+                    SimpleDataManager dfm = (SimpleDataManager)DFM;
+                    if (dfm.CurrentRTDataFeed != dfm.Ticker.GetCorrespondingRTDF(dfm.DC.CycleBase))
                     {
-                        _iqm.CurrentRTDataFeed = _iqm.Ticker.GetCorrespondingRTDF(_iqm.DC.CycleBase);
+                        dfm.CurrentRTDataFeed = dfm.Ticker.GetCorrespondingRTDF(dfm.DC.CycleBase);
                     }
-                    if (_iqm.CurrentHDataFeed != _iqm.Ticker.GetCorrespondingHDF(_iqm.DC.CycleBase))
+                    if (dfm.CurrentHDataFeed != dfm.Ticker.GetCorrespondingHDF(dfm.DC.CycleBase))
                     {
-                        _iqm.CurrentHDataFeed = _iqm.Ticker.GetCorrespondingHDF(_iqm.DC.CycleBase);
+                        dfm.CurrentHDataFeed = dfm.Ticker.GetCorrespondingHDF(dfm.DC.CycleBase);
                     }
                 }
                 else
                 {
-                    ComplexDataManager _fmx = (ComplexDataManager)DFM;
-                    IDataFeedManager _iqmA = _fmx.IQMA, _iqmB = _fmx.IQMB;
+                    ComplexDataManager cdfm = (ComplexDataManager)DFM;
+                    IDataFeedManager _iqmA = cdfm.IQMA, _iqmB = cdfm.IQMB;
                     if (_iqmA.Ticker != null && _iqmA.CurrentRTDataFeed != _iqmA.Ticker.GetCorrespondingRTDF(_iqmA.DC.CycleBase))
                     {
                         _iqmA.CurrentRTDataFeed = _iqmA.Ticker.GetCorrespondingRTDF(_iqmA.DC.CycleBase);
@@ -1704,20 +1704,20 @@ namespace BrareNex.UI
             {
                 if (DFM is ComplexDataManager)
                 {
-                    ComplexDataManager _fmx = (ComplexDataManager) DFM;
-                    if (_fmx.IQMA.HState == ChartState.Loading)
+                    ComplexDataManager cdfm = (ComplexDataManager) DFM;
+                    if (cdfm.IQMA.HState == ChartState.Loading)
                     {
                         // While loading, a progress of 0 is shown as 1 so the bar is visibly
                         // active. Outside loading the bar is set to 0.
-                        pgexSymbolA.Value = (int)(_fmx.IQMA.Progresss == 0 ? 1 : _fmx.IQMA.Progresss);
+                        pgexSymbolA.Value = (int)(cdfm.IQMA.Progresss == 0 ? 1 : cdfm.IQMA.Progresss);
                     }
                     else
                     {
                         pgexSymbolA.Value = 0;
                     }
-                    if (_fmx.IQMB.HState == ChartState.Loading)
+                    if (cdfm.IQMB.HState == ChartState.Loading)
                     {
-                        pgexSymbolB.Value = (int)(_fmx.IQMB.Progresss == 0 ? 1 : _fmx.IQMB.Progresss);
+                        pgexSymbolB.Value = (int)(cdfm.IQMB.Progresss == 0 ? 1 : cdfm.IQMB.Progresss);
                     }
                     else
                     {
@@ -1727,7 +1727,7 @@ namespace BrareNex.UI
                     // "l", 4 "w" and 5 "err". All complete and sync-related history states share
                     // index 2.
                     int i = 0;
-                    switch (_fmx.IQMA.HState)
+                    switch (cdfm.IQMA.HState)
                     {
                         case ChartState.None:
                             i = 0;
@@ -1753,12 +1753,12 @@ namespace BrareNex.UI
                             break;
                     }
                     // A real-time error overrides the history state and shows index 4.
-                    if (_fmx.IQMA.RTState == ChartState.Error)
+                    if (cdfm.IQMA.RTState == ChartState.Error)
                     {
                         i = 4;
                     }
                     lbSymbolA.ImageIndex = i;
-                    switch (_fmx.IQMB.HState)
+                    switch (cdfm.IQMB.HState)
                     {
                         case ChartState.None:
                             i = 0;
@@ -1783,7 +1783,7 @@ namespace BrareNex.UI
                             i = 5;
                             break;
                     }
-                    if (_fmx.IQMB.RTState == ChartState.Error)
+                    if (cdfm.IQMB.RTState == ChartState.Error)
                     {
                         i = 4;
                     }
