@@ -267,12 +267,12 @@ namespace BrareNex.UI
 		/// </summary>
 		private void UpdateInterface() 
 		{
-			bool hi = _lvList.SelectedItems.Count > 0;
+			bool bSelected = _lvList.SelectedItems.Count > 0;
 
 			_btLoad.Enabled =
 			_btRename.Enabled =
 			_btExport.Enabled =
-			_btRemove.Enabled = hi;
+			_btRemove.Enabled = bSelected;
 
 		} // UpdateInterface()
 

@@ -377,13 +377,13 @@ namespace BrareNex.UI
 		private void UpdateInterface() 
 		{
 			// Set Default follows the selection even though the button is hidden.
-			bool hi = _lvList.SelectedItems.Count > 0;
+			bool bSelected = _lvList.SelectedItems.Count > 0;
 
 			_btLoad.Enabled =
 			_btRename.Enabled = 
 			_btExport.Enabled = 
 			_btRemove.Enabled = 
-			_btSetDefault.Enabled = hi;
+			_btSetDefault.Enabled = bSelected;
 
 		} // UpdateInterface()
 
