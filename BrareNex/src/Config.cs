@@ -203,7 +203,7 @@ namespace BrareNex
                         wcfgTmp.Load((XmlElement)xeGlobal.ChildNodes[i]);
                         if (wcfgTmp.Symbol == "~BrareNexDefConfig~")
                         {
-                            wcfgTmp.DefaultFormulas = "MAIN@t"; // by default MAIN formula is displayed
+                            wcfgTmp.DefaultFormulas = WinChartConfig.ChartDefaultFormulas; // by default MAIN formula is displayed
                             DefaultWcfg = wcfgTmp;
                         }
                     }
