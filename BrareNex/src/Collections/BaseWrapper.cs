@@ -81,7 +81,7 @@ namespace BrareNex.Collections {
             xEl.AppendChild(xEle);
 
             for (int i = 0; i < aSessions.Count; i++) {
-                Session os = (Session)aSessions[i];
+                Session os = aSessions[i];
                 if (os != null) {
                     XmlElement xE = xEle.OwnerDocument.CreateElement("Session");
                     xEle.AppendChild(xE);

@@ -251,12 +251,12 @@ namespace BrareNex.DataFeed
 
 						for (int i = 0; i < memHDataBars.DateHist.Count; i++)
 						{
-							bw.Write((double)memHDataBars.DateHist[i]);
-							bw.Write((double)memHDataBars.OpenHist[i]);
-							bw.Write((double)memHDataBars.HighHist[i]);
-							bw.Write((double)memHDataBars.LowHist[i]);
-							bw.Write((double)memHDataBars.CloseHist[i]);
-							bw.Write((double)memHDataBars.VolumeHist[i]);
+							bw.Write(memHDataBars.DateHist[i]);
+							bw.Write(memHDataBars.OpenHist[i]);
+							bw.Write(memHDataBars.HighHist[i]);
+							bw.Write(memHDataBars.LowHist[i]);
+							bw.Write(memHDataBars.CloseHist[i]);
+							bw.Write(memHDataBars.VolumeHist[i]);
 						}
 					}
 					ClearInternalHistoryArrays(0);
