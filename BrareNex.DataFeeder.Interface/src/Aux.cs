@@ -347,10 +347,8 @@ namespace BrareNex
         /// </summary>
         public static BinaryWriter GetWriter(string fileName)
         {
-            BinaryWriter binWriter = new BinaryWriter(new FileStream(fileName,
+            return new BinaryWriter(new FileStream(fileName,
                 FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read));
-
-            return binWriter;
         }
 
         /// <summary>
@@ -359,9 +357,8 @@ namespace BrareNex
         /// </summary>
         public static BinaryReader GetReader(string fileName)
         {
-            BinaryReader binReader = new BinaryReader(new FileStream(fileName,
+            return new BinaryReader(new FileStream(fileName,
                 FileMode.Open, FileAccess.Read, FileShare.Read));
-            return binReader;
         }
 
         /// <summary>
@@ -567,8 +564,7 @@ namespace BrareNex
                     {
                         long nRec = (binReader.BaseStream.Length / BarRecordSize) - 1;
                         binReader.BaseStream.Seek(nRec * BarRecordSize, SeekOrigin.Begin);
-                        DateTime ret = DateTime.FromOADate(binReader.ReadDouble());                        
-                        return ret;
+                        return DateTime.FromOADate(binReader.ReadDouble());
                     }
                     catch { }
                 }

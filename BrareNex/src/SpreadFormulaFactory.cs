@@ -38,9 +38,8 @@ namespace BrareNex
             cp.ReferencedAssemblies.Add(Path.Combine(codeDirectory, "BrareNex.DataFeeder.Interface.dll"));
 
             CompilerResults cr = ic.CompileAssemblyFromSource(cp, slCode);
-            CompilerErrorCollection col = cr.Errors;
 
-            if (col.Count > 0)
+            if (cr.Errors.Count > 0)
             {
                 return null;
             }
