@@ -25,7 +25,7 @@ namespace System.Windows.Forms
             base.OnTextChanged(e);
             if (!autoComplete || m_bNoComplite)
             {
-                // Option 1. if string.IsNullOrEmpty(Text) - set SelectedIndex = -1
+                // if string.IsNullOrEmpty(Text) - set SelectedIndex = -1
                 if (string.IsNullOrEmpty(Text))
                 {
                     SelectedIndex = -1;
