@@ -1979,28 +1979,28 @@ namespace BrareNex.DataFeed
 			{
 				long l1 = 0;
 				byte[] hash1 = null;
-				byte[] filePath32 = null;
+				byte[] sha1Hash1 = null;
 
 				using (FileStream f1 = new FileStream(tempIQ32DllPath, FileMode.Open, FileAccess.Read))
 				{
 					l1 = f1.Length;
 					using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider()) hash1 = md5.ComputeHash(f1);
-					using (SHA1CryptoServiceProvider md5_ = new SHA1CryptoServiceProvider()) filePath32 = md5_.ComputeHash(f1);
+					using (SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider()) sha1Hash1 = sha1.ComputeHash(f1);
 				}
 
-				byte[] hash270_ = null;
-				byte[] filePath32_ = null;
+				byte[] hash2 = null;
+				byte[] sha1Hash2 = null;
 
-				long l270 = 0;
+				long l2 = 0;
 
-				using (FileStream f270 = new FileStream(sourceIQ32DllPath, FileMode.Open, FileAccess.Read))
+				using (FileStream f2 = new FileStream(sourceIQ32DllPath, FileMode.Open, FileAccess.Read))
 				{
-					l270 = f270.Length;
-					using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider()) hash270_ = md5.ComputeHash(f270);
-					using (SHA1CryptoServiceProvider md5_ = new SHA1CryptoServiceProvider()) filePath32_ = md5_.ComputeHash(f270);
+					l2 = f2.Length;
+					using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider()) hash2 = md5.ComputeHash(f2);
+					using (SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider()) sha1Hash2 = sha1.ComputeHash(f2);
 				}
 
-				needCopy |= l1 != l270 || !CompareArrays(hash1, hash270_) || !CompareArrays(filePath32, filePath32_);
+				needCopy |= l1 != l2 || !CompareArrays(hash1, hash2) || !CompareArrays(sha1Hash1, sha1Hash2);
 
 			}
 			if (needCopy)
