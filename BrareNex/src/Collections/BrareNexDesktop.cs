@@ -221,11 +221,11 @@ namespace BrareNex.Collections
                 // throw here.
                 foreach (XmlElement xe in xRoot.ChildNodes)
                 {
-                    var wChartView = new BrareNexDesktop();
+                    var wd = new BrareNexDesktop();
 
-                    wChartView.Load(xe);
+                    wd.Load(xe);
 
-                    _aDesktopCollection.Add(wChartView);
+                    _aDesktopCollection.Add(wd);
                 }
             }
         }
