@@ -3,14 +3,12 @@ using Melsator.Finance.DataProvider;
 
 namespace FML
 {
-    // Token: 0x02000005 RID: 5
     public class Channel : FormulaBase
     {
         public double N;
 
         public double N1;
 
-        // Token: 0x06000005 RID: 5 RVA: 0x00002118 File Offset: 0x00000318
         public Channel()
         {
             base.AddParam("N", "30", "6", "100", "CYCLE", FormulaParamType.INTEGER);
@@ -18,7 +16,6 @@ namespace FML
             base.UpdateState = eUpdateState.STARTING;
         }
 
-        // Token: 0x06000006 RID: 6 RVA: 0x0000216C File Offset: 0x0000036C
         public override FormulaPackage Run(IDataProvider DP)
         {
             int num = (int)this.N;

@@ -3,23 +3,18 @@ using Melsator.Finance.DataProvider;
 
 namespace FML
 {
-    // Token: 0x02000006 RID: 6
     public class Speed : FormulaBase
     {
-        // Token: 0x0400000C RID: 12
         public double N;
 
-        // Token: 0x0400000D RID: 13
         public double N1;
 
-        // Token: 0x06000008 RID: 8 RVA: 0x000021DC File Offset: 0x000003DC
         public Speed()
         {
             base.AddParam("N", "9", "3", "100", "", FormulaParamType.INTEGER);
             base.AddParam("N1", "3", "0", "100", "", FormulaParamType.INTEGER);
         }
 
-        // Token: 0x06000009 RID: 9 RVA: 0x00002230 File Offset: 0x00000430
         public override FormulaPackage Run(IDataProvider DP)
         {
             this.DataProvider = DP;

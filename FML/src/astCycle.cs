@@ -5,22 +5,16 @@ using Melsator.Finance.DataProvider;
 
 namespace FML
 {
-	// Token: 0x02000004 RID: 10
 	public class astCycle : FormulaBase
 	{
-		// Token: 0x0400001F RID: 31
 		public double STYPE;
 
-		// Token: 0x04000020 RID: 32
 		public string PLANET = "MOON";
 
-		// Token: 0x04000021 RID: 33
 		public string ETYPE = "G";
 
-		// Token: 0x04000022 RID: 34
 		public string PTYPE = "ECLIPTIC";
 
-		// Token: 0x06000011 RID: 17 RVA: 0x00002440 File Offset: 0x00000640
 		public astCycle()
 		{
 			base.AddParam("PLANET", "MAR", " ", " ", " ", FormulaParamType.ENUMERATION);
@@ -30,7 +24,6 @@ namespace FML
 			base.UpdateState = eUpdateState.STARTING;
 		}
 
-		// Token: 0x06000012 RID: 18 RVA: 0x000024E0 File Offset: 0x000006E0
 		public override FormulaPackage Run(IDataProvider DP)
 		{
 			this.DataProvider = DP;
