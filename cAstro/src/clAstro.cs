@@ -139,8 +139,8 @@ namespace cAstro
         [DllImport("swedll32.dll", EntryPoint = "_swe_house_pos_d@28", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern int swe_house_pos_d(ref double armc, ref double geolat, ref double eps, int ihsy, ref double xpin, ref double hpos, [MarshalAs(UnmanagedType.VBByRefStr)] ref string serr);
         /// <summary>
-        /// The last argument selects the calendar. The callers here pass SE_GREG_CAL, or a literal
-        /// 1, to get the Gregorian calendar.
+        /// The last argument selects the calendar. The callers here pass SE_GREG_CAL to get the
+        /// Gregorian calendar.
         /// </summary>
         [DllImport("swedll32.dll", EntryPoint = "_swe_julday@24", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern double swe_julday(int Year_Renamed, int Month_Renamed, int Day_Renamed, double Hour_Renamed, int gregflg);
@@ -374,7 +374,7 @@ namespace cAstro
             get
             {
                 short localClAstro;
-                localClAstro = 8;
+                localClAstro = SE_NEPTUNE;
 
                 return localClAstro;
             }
@@ -388,7 +388,7 @@ namespace cAstro
             get
             {
                 short localClAstro;
-                localClAstro = 9;
+                localClAstro = SE_PLUTO;
 
                 return localClAstro;
             }
@@ -905,17 +905,16 @@ namespace cAstro
             // applies in any case when refraction is enabled.
             atpress = 0;
             attemp = 15;
-            // 256 | 2 means SEFLG_SPEED | SEFLG_SWIEPH.
-            iflag = 256 | 2;
+            iflag = SEFLG_SPEED | SEFLG_SWIEPH;
             serr = new string(' ', 256);
             starname = "";
             // The added bits are SE_BIT_DISC_CENTER and SE_BIT_NO_REFRACTION. The event is
             // therefore the disc centre crossing the geometric horizon, and the pressure and
             // temperature have no effect.
-            lowhigh = SetRise + 256 + 512;
+            lowhigh = SetRise + SE_BIT_DISC_CENTER + SE_BIT_NO_REFRACTION;
             // This is the Gregorian Julian day at 0h UT of the date. The time of day in curDate is
             // ignored.
-            jd2 = (double)swe_julday(curDate.Year, curDate.Month, curDate.Day, 0, 1);
+            jd2 = (double)swe_julday(curDate.Year, curDate.Month, curDate.Day, 0, SE_GREG_CAL);
             ser = swe_rise_trans(jd2, planet, ref starname, iflag, lowhigh, ref geopos[0], atpress, attemp, ref tret, ref serr);
             // This is the fraction of a day past midnight UT, plus tz hours. For example, tret -
             // jd2 = 0.25 with tz = 2 gives 0.25 + 0.0833 = 0.3333, which is 08:00 local.
