@@ -740,7 +740,7 @@ namespace cAstro
             val = jd + swe_deltat(jd);
             // Body numbers above 14 get a different ephemeris path before the calculation. Lower
             // numbers use whatever path was last set.
-            if (planet > SE_SIDM_ALDEBARAN_15TAU)
+            if (planet > SE_EARTH)
             {
                 var epath = "C:\\ Program Files\\ Microsoft Office\\ Office";
                 swe_set_ephe_path(ref epath);
