@@ -40,7 +40,7 @@ namespace FML
             num3 = ((formula3[closeData.LengthN - 1] - formula3[closeData.LengthN - 2]) * 0.5 + (formula3[closeData.LengthN - 2] - formula3[closeData.LengthN - 3]) * 0.5) * 0.5;
             // Negative REF shifts the MA back by half the cycle, centring it; with N=30 each bar
             // gets the average ending 15 bars later, so the last 15 bars have no value.
-            formula2 = FormulaBase.REF(formula3, (double)(-(double)num2));
+            formula2 = FormulaBase.REF(formula3, -(double)num2);
             FormulaData formula6 = FormulaBase.ABS(base.CLOSE - formula2) / base.CLOSE;
             // Band width: N1 times the mean relative distance of close from the centre line over
             // all bars counted so far.

@@ -914,7 +914,7 @@ namespace cAstro
             lowhigh = SetRise + SE_BIT_DISC_CENTER + SE_BIT_NO_REFRACTION;
             // This is the Gregorian Julian day at 0h UT of the date. The time of day in curDate is
             // ignored.
-            jd2 = (double)swe_julday(curDate.Year, curDate.Month, curDate.Day, 0, SE_GREG_CAL);
+            jd2 = swe_julday(curDate.Year, curDate.Month, curDate.Day, 0, SE_GREG_CAL);
             ser = swe_rise_trans(jd2, planet, ref starname, iflag, lowhigh, ref geopos[0], atpress, attemp, ref tret, ref serr);
             // This is the fraction of a day past midnight UT, plus tz hours. For example, tret -
             // jd2 = 0.25 with tz = 2 gives 0.25 + 0.0833 = 0.3333, which is 08:00 local.
