@@ -373,10 +373,7 @@ namespace cAstro
         {
             get
             {
-                short localClAstro;
-                localClAstro = SE_NEPTUNE;
-
-                return localClAstro;
+                return SE_NEPTUNE;
             }
         }
 
@@ -387,10 +384,7 @@ namespace cAstro
         {
             get
             {
-                short localClAstro;
-                localClAstro = SE_PLUTO;
-
-                return localClAstro;
+                return SE_PLUTO;
             }
         }
 
