@@ -26,9 +26,9 @@ namespace FML
             // lines.
             kd9.SetAttrs("UPCOLORBLUE,DOWNCOLORRED,HIGHQUALITY");
 
-            FormulaData kd4 = this.SPEED(5, 1, C);
-            FL.Add(kd4);
-            kd4.SetAttrs("UPCOLORBLUE,DOWNCOLORRED,HIGHQUALITY");
+            FormulaData kd5 = this.SPEED(5, 1, C);
+            FL.Add(kd5);
+            kd5.SetAttrs("UPCOLORBLUE,DOWNCOLORRED,HIGHQUALITY");
 
 
 
