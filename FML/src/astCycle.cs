@@ -31,12 +31,12 @@ namespace FML
 			FormulaData oledata = base.OLEDATE;
 			double[] array = new double[6];
 			int iplanet = 0;
-			int num = 0;
-			short num2 = 0;
-			short num3 = 0;
-			short num4 = 0;
-			short num5 = 0;
-			short num6 = 0;
+			int iflag = 0;
+			short iday = 0;
+			short imonth = 0;
+			short iyear = 0;
+			short ihour = 0;
+			short imin = 0;
 			FormulaData formula = new FormulaData(closeData.Length);
 			FormulaData formula2 = new FormulaData(closeData.Length);
 			clAstro clAstro = new clAstro();
@@ -46,18 +46,18 @@ namespace FML
 			{
 				// Heliocentric mode sets flag 8 along with 256; any other ETYPE value sets only
 				// 256.
-				num |= 8;
-				num |= 256;
+				iflag |= 8;
+				iflag |= 256;
 			}
 			else
 			{
-				num |= 256;
+				iflag |= 256;
 			}
 			if (this.PTYPE.ToUpper() == "EQUATORIAL" || this.PTYPE.ToUpper() == "EQ")
 			{
 				// Equatorial coordinates are asked for only by "EQUATORIAL" or "EQ"; anything else
 				// stays ecliptic.
-				num |= 2048;
+				iflag |= 2048;
 			}
 			double[] data = base.DAY.Data;
 			double[] data2 = base.MONTH.Data;
@@ -75,12 +75,12 @@ namespace FML
 				else
 				{
 					// Date and time parts are narrowed to short for the ast call.
-					num2 = (short)data[i];
-					num3 = (short)data2[i];
-					num4 = (short)data3[i];
-					num5 = (short)data4[i];
-					num6 = (short)data5[i];
-					clAstro.ast(num2, num3, num4, num5, num6, iplanet, num, ref array);
+					iday = (short)data[i];
+					imonth = (short)data2[i];
+					iyear = (short)data3[i];
+					ihour = (short)data4[i];
+					imin = (short)data5[i];
+					clAstro.ast(iday, imonth, iyear, ihour, imin, iplanet, iflag, ref array);
 					// STYPE 6 folds the first result into 0..180 as the distance from 0 degrees,
 					// so 270 becomes 90. Values 0 to 5 pick that slot of the result array.
 					if (this.STYPE == 6.0)
