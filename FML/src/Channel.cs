@@ -3,14 +3,12 @@ using Melsator.Finance.DataProvider;
 
 namespace FML
 {
-    // Token: 0x02000005 RID: 5
     public class Channel : FormulaBase
     {
         public double N;
 
         public double N1;
 
-        // Token: 0x06000005 RID: 5 RVA: 0x00002118 File Offset: 0x00000318
         public Channel()
         {
             base.AddParam("N", "30", "6", "100", "CYCLE", FormulaParamType.INTEGER);
@@ -18,7 +16,6 @@ namespace FML
             base.UpdateState = eUpdateState.STARTING;
         }
 
-        // Token: 0x06000006 RID: 6 RVA: 0x0000216C File Offset: 0x0000036C
         public override FormulaPackage Run(IDataProvider DP)
         {
             int num = (int)this.N;
@@ -43,7 +40,7 @@ namespace FML
             num3 = ((formula3[closeData.LengthN - 1] - formula3[closeData.LengthN - 2]) * 0.5 + (formula3[closeData.LengthN - 2] - formula3[closeData.LengthN - 3]) * 0.5) * 0.5;
             // Negative REF shifts the MA back by half the cycle, centring it; with N=30 each bar
             // gets the average ending 15 bars later, so the last 15 bars have no value.
-            formula2 = FormulaBase.REF(formula3, (double)(-(double)num2));
+            formula2 = FormulaBase.REF(formula3, -(double)num2);
             FormulaData formula6 = FormulaBase.ABS(base.CLOSE - formula2) / base.CLOSE;
             // Band width: N1 times the mean relative distance of close from the centre line over
             // all bars counted so far.
