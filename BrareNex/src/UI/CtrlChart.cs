@@ -1486,7 +1486,6 @@ namespace BrareNex.UI
         /// </summary>
         private void IQ_OnIntermediateHistoryLoad()
         {
-            VoidHandler tbChartControlVE = null, tbATSCVE = null;
             if (InvokeRequired)
             {
                 Invoke(new VoidHandler(IQ_OnIntermediateHistoryLoad));
@@ -1499,39 +1498,11 @@ namespace BrareNex.UI
                 bool bEnabled = DFM.IsDataLoaded;
                 if (ChartControl.Enabled != bEnabled)
                 {
-                    if (InvokeRequired)
-                    {
-                        if (tbChartControlVE == null)
-                        {
-                            tbChartControlVE = delegate
-                                                   {
-                                                       ChartControl.Enabled = DFM.IsDataLoaded;
-                                                   };
-                        }
-                        Invoke(tbChartControlVE);
-                    }
-                    else
-                    {
-                        ChartControl.Enabled = DFM.IsDataLoaded;
-                    }
+                    ChartControl.Enabled = DFM.IsDataLoaded;
                 }
                 if (_stSizeToolControl.Enabled != bEnabled)
                 {
-                    if (InvokeRequired)
-                    {
-                        if (tbATSCVE == null)
-                        {
-                            tbATSCVE = delegate
-                                                   {
-                                                       _stSizeToolControl.Enabled = DFM.IsDataLoaded;
-                                                   };
-                        }
-                        Invoke(tbATSCVE);
-                    }
-                    else
-                    {
-                        _stSizeToolControl.Enabled = DFM.IsDataLoaded;
-                    }
+                    _stSizeToolControl.Enabled = DFM.IsDataLoaded;
                 }
             }
             // A rebind is requested only once data is loaded. An intermediate load with no data
@@ -1553,30 +1524,14 @@ namespace BrareNex.UI
         /// </summary>
         void IQM_OnDataLoaded()
         {
-            VoidHandler tbC = null;
             if (InvokeRequired)
             {
                 Invoke(new VoidHandler(IQM_OnDataLoaded));
                 return;
             }
             ChartControl.CurrentDataCycle = DFM.DC;
-            if (InvokeRequired)
-            {
-                if (tbC == null)
-                {
-                    tbC = delegate
-                              {
-                                  MainForm.Instance.ChartSettingsEnabled = DFM.IsDataLoaded;
-                                  ChartControl.Enabled = DFM.IsDataLoaded;
-                              };
-                }
-                Invoke(tbC);
-            }
-            else
-            {
-                MainForm.Instance.ChartSettingsEnabled = DFM.IsDataLoaded;
-                ChartControl.Enabled = DFM.IsDataLoaded;
-            }
+            MainForm.Instance.ChartSettingsEnabled = DFM.IsDataLoaded;
+            ChartControl.Enabled = DFM.IsDataLoaded;
             if (!SymbolDataManager.Instance.bSilentMode)
             {
                 LoaderUpdateVisible(DFM.DC.CycleBase);
