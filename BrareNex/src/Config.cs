@@ -3,6 +3,8 @@ using System.IO;
 using System.Xml;
 using System.Management;
 using System.Globalization;
+using System.Text;
+using System.Security.Cryptography;
 using System.ComponentModel;
 using BrareNex.DataFeed;
 
@@ -143,7 +145,7 @@ namespace BrareNex
                 try { sUserName = xeGlobal.GetAttribute("_sUserName"); }
                 catch (Exception) { } //don't care
 
-                try { sUserPassword = xeGlobal.GetAttribute("_sPassword"); }
+                try { sUserPassword = Unprotect(xeGlobal.GetAttribute("_sPassword")); }
                 catch (Exception) { } //don't care
 
                 try { bUseProxy = bool.Parse(xeGlobal.GetAttribute("bUseProxy")); }
@@ -161,7 +163,7 @@ namespace BrareNex
                 try { sProxyUserName = xeGlobal.GetAttribute("sProxyUsername"); }
                 catch (Exception) { } //don't care
 
-                try { sProxyPassword = xeGlobal.GetAttribute("sProxyPassword"); }
+                try { sProxyPassword = Unprotect(xeGlobal.GetAttribute("sProxyPassword")); }
                 catch (Exception) { } //don't care
 
                 try { bProxyNeedAuth = bool.Parse(xeGlobal.GetAttribute("bProxyNeedAuth")); }
@@ -236,13 +238,13 @@ namespace BrareNex
                 xeGlobal.SetAttribute("iDADTicks", iDADTicks.ToString(CultureInfo.InvariantCulture));
                 xeGlobal.SetAttribute("_bConnectOnStartUP", bConnectOnStartup.ToString());
                 xeGlobal.SetAttribute("_sUserName", sUserName);
-                xeGlobal.SetAttribute("_sPassword", sUserPassword);
+                xeGlobal.SetAttribute("_sPassword", Protect(sUserPassword));
                 xeGlobal.SetAttribute("bUseProxy", bUseProxy.ToString());
                 xeGlobal.SetAttribute("bRememberProxySettings", bRememberProxySettings.ToString());
                 xeGlobal.SetAttribute("sProxyNameIP", sProxyNameIP);
                 xeGlobal.SetAttribute("iProxyPort", iProxyPort.ToString(CultureInfo.InvariantCulture));
                 xeGlobal.SetAttribute("sProxyUsername", sProxyUserName);
-                xeGlobal.SetAttribute("sProxyPassword", sProxyPassword);
+                xeGlobal.SetAttribute("sProxyPassword", Protect(sProxyPassword));
                 xeGlobal.SetAttribute("bProxyNeedAuth", bProxyNeedAuth.ToString());
                 xeGlobal.SetAttribute("sProxyUserDomain", sProxyUserDomain);
                 xeGlobal.SetAttribute("bHolesDetect", bHolesDetect.ToString());
@@ -272,6 +274,24 @@ namespace BrareNex
             }
             catch { }
 
+        }
+
+        /// <summary>
+        /// Passwords are kept in Cfg.xml encrypted for the current user of this machine.
+        /// </summary>
+        static string Protect(string s)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(s), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// A value that does not decrypt is taken as written, so a Cfg.xml saved with a plain
+        /// password is still read.
+        /// </summary>
+        static string Unprotect(string s)
+        {
+            try { return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(s), null, DataProtectionScope.CurrentUser)); }
+            catch (Exception) { return s; }
         }
 
         public bool LoadDesktopOnStartUP

@@ -145,6 +145,12 @@ namespace BrareNex.Tests
             Assert.Equal(new[] { "11@06", "12@07", "13@08", "13.75@09" }, live);
             Assert.Contains("Connected; data folder " + data, log);
             Assert.Equal(EDFStatus.notFound, wtAfter);
+            // Cfg.xml keeps the password encrypted, and the next start reads it back.
+            Assert.DoesNotContain("secret", File.ReadAllText(Path.Combine(cfg, "Cfg.xml")));
+            BrareNexGlobalSettings.ConfigPath = cfg;
+            Config saved = new Config();
+            saved.Load();
+            Assert.Equal("secret", saved.UserPassword);
             Directory.Delete(cfg, true);
         }
 
