@@ -129,6 +129,27 @@ namespace BrareNex.Tests
             Assert.Equal(new[] { 100.0, 100.5, 101.0 }, p);
         }
 
+        // A day manager holding bars that came from a feed and are not yet saved.
+        class Buffered : BrareNex.DataFeed.DataManagerBinFile
+        {
+            public Buffered(string file, params double[] dates)
+            {
+                DaysBinFileName = file;
+                foreach (double d in dates)
+                    InsertInternalBar(memHDataBars.DateHist.Count, d, 1.0, 1.0, 1.0, 1.0, 1.0);
+            }
+        }
+
+        [Fact]
+        public void DayBarsLoadedFromAStartDateWithBufferedBarsKeepTheBarCount()
+        {
+            string file = Path.Combine(dir, "D000002");
+            Write(file, new[] { OA(2020, 1, 2), 10.0, 12.0, 9.0, 11.0, 1000.0 });
+            var m = new Buffered(file, OA(2020, 1, 3), OA(2020, 1, 6)) { BarCount = 10 };
+            m.FillDaysBarsMinDate(OA(2020, 1, 2));
+            Assert.Equal(10, m.BarCount);
+        }
+
         class OAComparer : IEqualityComparer<double>
         {
             public bool Equals(double a, double b) { return Math.Abs(a - b) < 1e-8; }

@@ -429,11 +429,12 @@ namespace BrareNex.DataFeed
 
 		/// <summary>
 		/// Loads daily bars from dStartDate onward, then appends the buffered bars. Returns false
-		/// when nothing was loaded or when the buffer alone covered BarCount. This method reads and
-		/// changes the BarCount property, not a parameter.
+		/// when nothing was loaded or when the buffer alone covered BarCount. This method counts down a
+		/// copy of the BarCount property, so the property keeps its value.
 		/// </summary>
 		public bool FillDaysBarsMinDate(double dStartDate)
 		{
+			int BarCount = this.BarCount;
 			Monitor.Enter(_data_monitor);
 			try
 			{
