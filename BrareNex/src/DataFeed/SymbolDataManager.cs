@@ -891,7 +891,8 @@ namespace BrareNex.DataFeed
 					// order they arrived.
 					while (qErrorMessages.Count > 0)
 					{
-						DataErrorItem ei = qErrorMessages.Dequeue();
+						DataErrorItem ei;
+						lock (qErrorMessages) ei = qErrorMessages.Dequeue();
 						SimpleDataManager.StDataFeederError(ei.Symbol, ei.DataFeeder, ei.IsHistorical, ei.ErrorMessage);
 					}
 
@@ -1764,7 +1765,7 @@ namespace BrareNex.DataFeed
             ei.ErrorMessage = sErrorMessage;
 			ei.CycleBase = dcb;
 
-			qErrorMessages.Enqueue(ei);
+			lock (qErrorMessages) qErrorMessages.Enqueue(ei);
 		}
 		#endregion
 
@@ -1778,7 +1779,7 @@ namespace BrareNex.DataFeed
 			ei.IsHistorical = false;
 			ei.ErrorMessage = sErrorMessage;
 
-			qErrorMessages.Enqueue(ei);
+			lock (qErrorMessages) qErrorMessages.Enqueue(ei);
 		}
 		#endregion
 
