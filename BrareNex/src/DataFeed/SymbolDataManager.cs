@@ -874,135 +874,137 @@ namespace BrareNex.DataFeed
 			// Unhooked for the whole pass; timer ticks raised while it runs find no subscriber and
 			// are dropped, so passes do not stack up.
 			tProcessor.Elapsed -= new System.Timers.ElapsedEventHandler(tProcessor_Elapsed);
-			
-			CheckNeedConnect();
+			try
+			{
+				CheckNeedConnect();
 
-			CheckNeedDownloadHistory();
+				CheckNeedDownloadHistory();
             
 
-			// The same non-blocking lock as CheckNeedDownloadHistory; queued errors wait for a
-			// later tick when the lock is busy.
-			if (SimpleDataManager.TryStLock())
-			{
-				bool bIsThere = false;
-				try
+				// The same non-blocking lock as CheckNeedDownloadHistory; queued errors wait for a
+				// later tick when the lock is busy.
+				if (SimpleDataManager.TryStLock())
 				{
-					// Errors raised by feeder threads are reported here, under the lock, in the
-					// order they arrived.
-					while (qErrorMessages.Count > 0)
+					bool bIsThere = false;
+					try
 					{
-						DataErrorItem ei;
-						lock (qErrorMessages) ei = qErrorMessages.Dequeue();
-						SimpleDataManager.StDataFeederError(ei.Symbol, ei.DataFeeder, ei.IsHistorical, ei.ErrorMessage);
-					}
-
-					if (IQFeedInitialized && hqiIQCurrent == null && iqDataManager.Status == EDFStatus.online)
-					{
-						for (int i = 1; i <= iIQMCount; i++)
+						// Errors raised by feeder threads are reported here, under the lock, in the
+						// order they arrived.
+						while (qErrorMessages.Count > 0)
 						{
-							int j = (i + iIQCurrent) % iIQMCount;
-
-							SimpleDataManager iqmCurrent = lIQFeedManagers[j];
-							hqiIQCurrent = iqmCurrent.GetIQFeedTask();
-							// Unlike CheckNeedDownloadHistory, this pass falls back to a sync task
-							// when the chart has no plain history task for IQ or IB.
-							if (hqiIQCurrent == null)
-								hqiIQCurrent = iqmCurrent.GetSyncTask(EDataFeed.IQFeeder);
-							if (hqiIQCurrent != null)
-							{
-								bIsThere = true;
-								iIQCurrent = j;
-								i = iIQMCount;
-								iqDataManager.StartReceivingHistory(hqiIQCurrent.Ticker, hqiIQCurrent.sGUID, hqiIQCurrent.PeriodsBack, hqiIQCurrent.CycleBase, iqmCurrent.EndOfHistory);
-							}
+							DataErrorItem ei;
+							lock (qErrorMessages) ei = qErrorMessages.Dequeue();
+							SimpleDataManager.StDataFeederError(ei.Symbol, ei.DataFeeder, ei.IsHistorical, ei.ErrorMessage);
 						}
-					}
 
-					if (IBFeedInitialized && hqiIBCurrent == null && ibDataManager.Status == EDFStatus.online)
-					{
-						for (int i = 1; i <= iIQMCount; i++)
+						if (IQFeedInitialized && hqiIQCurrent == null && iqDataManager.Status == EDFStatus.online)
 						{
-							int j = (i + iIBCurrent) % iIQMCount;
-
-							SimpleDataManager iqmCurrent = lIQFeedManagers[j];
-							hqiIBCurrent = iqmCurrent.GetIBFeedTask();
-							if (hqiIBCurrent == null)
-								hqiIBCurrent = iqmCurrent.GetSyncTask(EDataFeed.IBFeeder);
-							if (hqiIBCurrent != null)
+							for (int i = 1; i <= iIQMCount; i++)
 							{
-								bIsThere = true;
-								iIBCurrent = j;
-								i = iIQMCount;
+								int j = (i + iIQCurrent) % iIQMCount;
 
-								ibDataManager.StartReceivingHistory(hqiIBCurrent.Ticker, hqiIBCurrent.sGUID, hqiIBCurrent.PeriodsBack, hqiIBCurrent.CycleBase, iqmCurrent.EndOfHistory);
-							}
-						}
-					}
-
-					if (WTFeedInitialized && hqiWTCurrent == null && wtDataManager.Status == EDFStatus.online)
-					{
-						for (int i = 1; i <= iIQMCount && wtDataManager.Status == EDFStatus.online; i++)
-						{
-							int j = (i + iWTCurrent) % iIQMCount;
-
-							SimpleDataManager iqmCurrent = lIQFeedManagers[j];
-							hqiWTCurrent = iqmCurrent.GetWTFeedTask();
-
-							if (hqiWTCurrent != null)
-							{
-								bIsThere = true;
-								if (hqiWTCurrent.Ticker.Length == 0)
+								SimpleDataManager iqmCurrent = lIQFeedManagers[j];
+								hqiIQCurrent = iqmCurrent.GetIQFeedTask();
+								// Unlike CheckNeedDownloadHistory, this pass falls back to a sync task
+								// when the chart has no plain history task for IQ or IB.
+								if (hqiIQCurrent == null)
+									hqiIQCurrent = iqmCurrent.GetSyncTask(EDataFeed.IQFeeder);
+								if (hqiIQCurrent != null)
 								{
-									SimpleDataManager.StDataFeederError(hqiWTCurrent.Ticker, EDataFeed.WTFeeder, true, "Empty feeder symbol.");
-
-									hqiWTCurrent = null;
-								}
-								else
-								{
-									iWTCurrent = j;
+									bIsThere = true;
+									iIQCurrent = j;
 									i = iIQMCount;
-									wtDataManager.StartReceivingHistory(hqiWTCurrent.Ticker, hqiWTCurrent.sGUID, hqiWTCurrent.PeriodsBack, hqiWTCurrent.CycleBase, iqmCurrent.EndOfHistory);
+									iqDataManager.StartReceivingHistory(hqiIQCurrent.Ticker, hqiIQCurrent.sGUID, hqiIQCurrent.PeriodsBack, hqiIQCurrent.CycleBase, iqmCurrent.EndOfHistory);
 								}
 							}
 						}
-					}
 
-					if (OTFeedInitialized && hqiOTCurrent == null && otDataManager.Status == EDFStatus.online)
-					{
-						for (int i = 1; i <= iIQMCount; i++)
+						if (IBFeedInitialized && hqiIBCurrent == null && ibDataManager.Status == EDFStatus.online)
 						{
-							int j = (i + iOTCurrent) % iIQMCount;
-
-							SimpleDataManager iqmCurrent = lIQFeedManagers[j];
-							hqiOTCurrent = iqmCurrent.GetOTFeedTask();
-
-							if (hqiOTCurrent != null)
+							for (int i = 1; i <= iIQMCount; i++)
 							{
-								bIsThere = true;
-								iOTCurrent = j;
-								i = iIQMCount;
-								otDataManager.StartReceivingHistory(hqiOTCurrent.Ticker, hqiOTCurrent.sGUID, hqiOTCurrent.PeriodsBack, hqiOTCurrent.CycleBase, iqmCurrent.EndOfHistory);
+								int j = (i + iIBCurrent) % iIQMCount;
+
+								SimpleDataManager iqmCurrent = lIQFeedManagers[j];
+								hqiIBCurrent = iqmCurrent.GetIBFeedTask();
+								if (hqiIBCurrent == null)
+									hqiIBCurrent = iqmCurrent.GetSyncTask(EDataFeed.IBFeeder);
+								if (hqiIBCurrent != null)
+								{
+									bIsThere = true;
+									iIBCurrent = j;
+									i = iIQMCount;
+
+									ibDataManager.StartReceivingHistory(hqiIBCurrent.Ticker, hqiIBCurrent.sGUID, hqiIBCurrent.PeriodsBack, hqiIBCurrent.CycleBase, iqmCurrent.EndOfHistory);
+								}
 							}
 						}
-					}
 
-					for (int i = 0; i < lIQFeedManagers.Count && bIsThere; i++)
+						if (WTFeedInitialized && hqiWTCurrent == null && wtDataManager.Status == EDFStatus.online)
+						{
+							for (int i = 1; i <= iIQMCount && wtDataManager.Status == EDFStatus.online; i++)
+							{
+								int j = (i + iWTCurrent) % iIQMCount;
+
+								SimpleDataManager iqmCurrent = lIQFeedManagers[j];
+								hqiWTCurrent = iqmCurrent.GetWTFeedTask();
+
+								if (hqiWTCurrent != null)
+								{
+									bIsThere = true;
+									if (hqiWTCurrent.Ticker.Length == 0)
+									{
+										SimpleDataManager.StDataFeederError(hqiWTCurrent.Ticker, EDataFeed.WTFeeder, true, "Empty feeder symbol.");
+
+										hqiWTCurrent = null;
+									}
+									else
+									{
+										iWTCurrent = j;
+										i = iIQMCount;
+										wtDataManager.StartReceivingHistory(hqiWTCurrent.Ticker, hqiWTCurrent.sGUID, hqiWTCurrent.PeriodsBack, hqiWTCurrent.CycleBase, iqmCurrent.EndOfHistory);
+									}
+								}
+							}
+						}
+
+						if (OTFeedInitialized && hqiOTCurrent == null && otDataManager.Status == EDFStatus.online)
+						{
+							for (int i = 1; i <= iIQMCount; i++)
+							{
+								int j = (i + iOTCurrent) % iIQMCount;
+
+								SimpleDataManager iqmCurrent = lIQFeedManagers[j];
+								hqiOTCurrent = iqmCurrent.GetOTFeedTask();
+
+								if (hqiOTCurrent != null)
+								{
+									bIsThere = true;
+									iOTCurrent = j;
+									i = iIQMCount;
+									otDataManager.StartReceivingHistory(hqiOTCurrent.Ticker, hqiOTCurrent.sGUID, hqiOTCurrent.PeriodsBack, hqiOTCurrent.CycleBase, iqmCurrent.EndOfHistory);
+								}
+							}
+						}
+
+						for (int i = 0; i < lIQFeedManagers.Count && bIsThere; i++)
+						{
+							lIQFeedManagers[i].UpdateMessage();
+						}
+					}
+					finally
 					{
-						lIQFeedManagers[i].UpdateMessage();
+						SimpleDataManager.StUnlock();
 					}
 				}
-				finally
-				{
-					SimpleDataManager.StUnlock();
-				}
+
+				CheckNeedReconnect();
 			}
-
-			CheckNeedReconnect();
-
-
-			// Hooked again only at the end; if a step above throws, the handler stays off and the
-			// timer runs with no work.
-			tProcessor.Elapsed += new System.Timers.ElapsedEventHandler(tProcessor_Elapsed);
+			finally
+			{
+				// Hooked again even when a step above throws, so the next tick runs a new pass.
+				tProcessor.Elapsed += new System.Timers.ElapsedEventHandler(tProcessor_Elapsed);
+			}
 
 			bStopped = true;
 		}
